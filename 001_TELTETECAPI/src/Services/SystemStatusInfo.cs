@@ -1,0 +1,9 @@
+namespace TELTETEC.API.Services
+{
+    /// <summary>
+    /// Carries no data.
+    /// </summary>
+    public class SystemStatusInfo
+    {
+    }
+}

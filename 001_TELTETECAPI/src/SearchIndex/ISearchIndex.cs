@@ -1,4 +1,3 @@
-using TELTETEC.API.Collections;
 
 namespace TELTETEC.API.SearchIndex
 {

@@ -1,0 +1,9 @@
+using Xunit;
+namespace TELTETEC.Tests.Api
+{
+    public class SmokeTests
+    {
+        [Fact]
+        public void Passes() { Assert.True(true); }
+    }
+}

@@ -1,9 +1,0 @@
-using Xunit;
-namespace TELTETEC.Tests.Api
-{
-    public class SmokeTests
-    {
-        [Fact]
-        public void Passes() { Assert.True(true); }
-    }
-}

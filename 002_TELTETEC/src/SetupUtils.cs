@@ -22,7 +22,7 @@ namespace TELTETEC{
         private static int _externalVersion = 85;
 
 
-        public static String ServiceUrl = "http://license-services.example/license/installation.aspx?";
+        public static String ServiceUrl = System.Configuration.ConfigurationManager.AppSettings["TELTETEC.Setup.ServiceUrl"] ?? "http://license-services.example/license/installation.aspx?";
 
 
 

@@ -7,7 +7,6 @@ using System.IO;
 using System.Windows.Forms;
 using TELTETEC.Definition.Setup;
 using TELTETEC.Data;
-using Norrovio;
 namespace TELTETEC
 {
 	public class frmDbConnection : Form

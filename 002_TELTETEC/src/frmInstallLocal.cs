@@ -12,7 +12,6 @@ using TELTETEC.Common;
 using TELTETEC.Data;
 using TELTETEC.Data.Database;
 using TELTETEC.Data.Query;
-using TELTETEC.Engine.Content.Native;
 using TELTETEC.Engine.Property;
 using TELTETEC.Engine.Workflow.Methods;
 

@@ -330,13 +330,6 @@ namespace TELTETEC {
             form.ShowDialog();
             this.Show();
         }
-        private void editRemoteWebsite_Click(object sender, EventArgs e) {
-            this.Hide();
-            CodeSync.frmCodeSync form = new CodeSync.frmCodeSync();
-            form.ShowDialog(this);
-            Show();
-        }
-
         private void getListOfFilesInArchiveToolStripMenuItem_Click(object sender, EventArgs ev) {
             try {
             // Cancelling either dialog returns without writing anything. Errors from reading the

@@ -12,7 +12,13 @@ namespace TELTETEC.Data
         {
             ConnectionString = connectionString;
             ProviderName = providerName;
-            // TODO (data layer): DbProvider = the provider for providerName.
+            switch (providerName)
+            {
+                case "MySql": DbProvider = new MySqlProvider(connectionString); break;
+                case "Postgres": DbProvider = new PostgresProvider(connectionString); break;
+                case "SqlServer": DbProvider = new SqlServerProvider(connectionString); break;
+                default: throw new ArgumentException("Unknown database provider \"" + providerName + "\". ");
+            }
         }
 
         public string ConnectionString { get; private set; }

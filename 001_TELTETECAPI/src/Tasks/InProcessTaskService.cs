@@ -69,6 +69,7 @@ namespace TELTETEC.API.Tasks
                 _taskContext.AbortIfCancelled();
 
                 //set as completed
+                _result = result;
                 _taskContext.Completed = true;
 
                 return result;
@@ -101,8 +102,6 @@ namespace TELTETEC.API.Tasks
             //if finished task return result
             if (_taskContext.Completed)
             {
-                // Completed is set before _result is assigned, so a poll between the two can
-                // complete with a null result.
                 return Next.Complete(_result);
             }
 

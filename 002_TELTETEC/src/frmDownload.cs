@@ -73,7 +73,7 @@ namespace TELTETEC
         private void frmDownload_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (_closingMessage != null)
-                MessageBox.Show(_closingMessage, "Site Download", MessageBoxButtons.OK, this.DialogResult == DialogResult.OK ? MessageBoxIcon.Warning : MessageBoxIcon.Information);
+                MessageBox.Show(_closingMessage, "Site Download", MessageBoxButtons.OK, _cancelled ? MessageBoxIcon.Information : MessageBoxIcon.Warning);
         }
 
         /// <summary>

@@ -21,6 +21,7 @@ namespace TELTETEC
         public string FilePath;
         private int _mode;
         private WebClient _client;
+        private bool _cancelled;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label lblInfo;
         private System.Windows.Forms.Label lblProgress;
@@ -74,7 +75,8 @@ namespace TELTETEC
 
         private void client_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-            finish(e.Error, e.Cancelled);
+            // Mono reports a cancelled download as an error.
+            finish(_cancelled ? null : e.Error, _cancelled || e.Cancelled);
         }
 
         private void finish(Exception error, bool cancelled)
@@ -106,6 +108,7 @@ namespace TELTETEC
         {
             if (_client != null && _client.IsBusy)
             {
+                _cancelled = true;
                 _client.CancelAsync();
                 return;
             }

@@ -100,7 +100,7 @@ namespace TELTETEC
             this.Refresh();
             client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(wc_DownloadProgressChanged);
             client.DownloadFileAsync(new Uri(updateFilePath), filePath);
-            while (client.IsBusy) System.Threading.Thread.Sleep(100);
+            while (client.IsBusy) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
         }
 
         void wc_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)

@@ -16,8 +16,8 @@ namespace TELTETEC.Definition.Codegeneration
     /// </summary>
     public static class ConverterWebsiteToApplication
     {
-        public const string ProjectFileName = "WebSite.csproj";
-        public const string SolutionFileName = "WebSite.sln";
+        const string ProjectFileName = "WebSite.csproj";
+        const string SolutionFileName = "WebSite.sln";
         const string CSharpProjectType = "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}";
         const string WebApplicationProjectType = "{349c5851-65df-11da-9384-00065b846f21}";
 

@@ -196,7 +196,7 @@ namespace TELTETEC
                     {
                         _closingMessage = "All content files restored succesfully";
                     }
-                    else if (_websitePath != null)
+                    else if (_websitePath == null)
                     {
                         _closingMessage = "Database restore completed succesfully";
                     }

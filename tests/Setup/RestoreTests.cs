@@ -24,8 +24,11 @@ namespace TELTETEC.Tests.Setup
         static RestoreTests()
         {
             if (Environment.GetEnvironmentVariable("DISPLAY") != null) return;
-            _xvfb = Process.Start(new ProcessStartInfo("Xvfb", ":87 -nolisten tcp") { UseShellExecute = false });
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { _xvfb.Kill(); } catch { } };
+            // Output redirected, so the server does not hold the test run's output pipe open.
+            _xvfb = Process.Start(new ProcessStartInfo("Xvfb", ":87 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            EventHandler stop = (s, e) => { try { _xvfb.Kill(); } catch { } };
+            AppDomain.CurrentDomain.ProcessExit += stop;
+            AppDomain.CurrentDomain.DomainUnload += stop;
             Thread.Sleep(1000);
             Environment.SetEnvironmentVariable("DISPLAY", ":87");
         }

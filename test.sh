@@ -19,13 +19,15 @@ fi
 dotnet build TELTETEC.sln -nologo -v q || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 out=$(mktemp)
-mono "$runner" tests/bin/Debug/net48/TELTETEC.Tests.dll -parallel none 2>&1 | tee "$out"
+# A home of their own keeps the tests' registry values (~/.mono/registry) out of the user's.
+home=$(mktemp -d)
+HOME="$home" mono "$runner" tests/bin/Debug/net48/TELTETEC.Tests.dll -parallel none 2>&1 | tee "$out"
 rc=${PIPESTATUS[0]}
 total=$(grep -Eo 'Total: [0-9]+' "$out" | tail -1 | grep -Eo '[0-9]+')
 failed=$(grep -Eo 'Failed: [0-9]+' "$out" | tail -1 | grep -Eo '[0-9]+')
 errors=$(grep -Eo 'Errors: [0-9]+' "$out" | tail -1 | grep -Eo '[0-9]+')
 skipped=$(grep -Eo 'Skipped: [0-9]+' "$out" | tail -1 | grep -Eo '[0-9]+')
-rm -f "$out"
+rm -rf "$out" "$home"
 [ -n "$total" ] || { echo "0 passed, 1 failed"; exit 1; }
 echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
 exit $rc

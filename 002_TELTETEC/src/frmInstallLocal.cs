@@ -174,12 +174,14 @@ namespace TELTETEC
         }
         private void btnCancel_Click(object sender, System.EventArgs e)
         {
-            // Only sets a flag; the worker checks it between steps, so work already started
-            // finishes before the restore stops.
+            // Sets a flag and closes the dialog; the worker checks the flag between steps, so work
+            // already started finishes before the restore stops.
             _cancelled = true;
             btnCancel.Text = "Cancelling..";
             btnCancel.Enabled = false;
             SetupUtils.Log("Setup", "Cancelled");
+            // Set after the flag: Mono closes a modal form (FormClosing) as soon as its result is set.
+            DialogResult = DialogResult.Cancel;
         }
         /// <summary>
         /// Runs on the pool thread and turns every result, including exceptions, into
@@ -211,10 +213,16 @@ namespace TELTETEC
                 _closingMessage = ex.Message;
             }
 
-            // After a cancel the dialog is left open for the user to close, so FormClosing then
-            // shows the cancelled message.
+            // After a cancel the Cancel button has closed the dialog already (FormClosing showed
+            // the cancelled message). Otherwise, once the dialog is shown (a small archive can be
+            // restored before it is), the result is set and the form closed on its own thread,
+            // where FormClosing's dialogs can run (setting the result closes a modal form).
+            MethodInvoker close = delegate { if (_success) DialogResult = DialogResult.OK; else Close(); };
             if (!_cancelled)
-                Close();
+            {
+                while (!IsHandleCreated) System.Threading.Thread.Sleep(50);
+                BeginInvoke(close);
+            }
         }
         /// <summary>
         /// The progress bar is split into ranges: extraction up to 100, deleting tables 100–300,
@@ -443,8 +451,6 @@ namespace TELTETEC
                 File.WriteAllText(webConfigPath, Encoding.UTF8.GetString(stringbuilder.ToArray()));
             }
 
-            DialogResult = DialogResult.OK;
-
             SetupUtils.Log("Setup", "Completed");
 
             return true;
@@ -662,7 +668,6 @@ namespace TELTETEC
             // 
             // btnCancel
             // 
-            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.btnCancel.Location = new System.Drawing.Point(400, 144);
             this.btnCancel.Name = "btnCancel";

@@ -10,8 +10,6 @@ namespace TELTETEC.Data
     {
         public DataAccessObject(string connectionString, string providerName)
         {
-            ConnectionString = connectionString;
-            ProviderName = providerName;
             switch (providerName)
             {
                 case "MySql": DbProvider = new MySqlProvider(connectionString); break;
@@ -20,10 +18,6 @@ namespace TELTETEC.Data
                 default: throw new ArgumentException("Unknown database provider \"" + providerName + "\". ");
             }
         }
-
-        public string ConnectionString { get; private set; }
-
-        public string ProviderName { get; private set; }
 
         public DbProvider DbProvider { get; private set; }
     }

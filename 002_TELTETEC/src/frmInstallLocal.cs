@@ -104,11 +104,12 @@ namespace TELTETEC
         {
             if (_errors.Count > 0)
             {
+                // A database-only restore has no website folder: its log goes beside the archive.
+                // The GUID keeps each run's log from overwriting an earlier one.
+                string logFolder = _websitePath ?? Path.GetDirectoryName(Path.GetFullPath(_archivePath));
                 MessageBox.Show(_errors.Count + " SQL error(s) occured during the restore. " + Environment.NewLine + Environment.NewLine +
-                    "The error log was save to the website root folder.", "Warning.");
-                // Assumes _websitePath is set; the GUID keeps each run's log from overwriting an
-                // earlier one.
-                File.WriteAllText(_websitePath + (_websitePath.EndsWith(@"\") ? "" : @"\") + "Restore errors " + Guid.NewGuid().ToString() + ".txt",
+                    "The error log was save to " + (_websitePath != null ? "the website root folder." : "the archive's folder."), "Warning.");
+                File.WriteAllText(Path.Combine(logFolder, "Restore errors " + Guid.NewGuid().ToString() + ".txt"),
                     string.Join(Environment.NewLine + Environment.NewLine, _errors));
             }
 

@@ -188,7 +188,7 @@ namespace TELTETEC
                 }            
                 string dbConnection = null;
                 string dbProvider = null;
-                string webConfigLocation = _siteRootPath + @"web.config";
+                string webConfigLocation = _siteRootPath + @"Web.config";
                 if (!File.Exists(webConfigLocation)) throw new Exception("Unable to locate the \"web.config\" file. ");
                 XmlDocument webConfig = new XmlDocument();
                 webConfig.Load(webConfigLocation);

@@ -66,6 +66,17 @@ namespace TELTETEC.Tests.Api
         }
 
         [Fact]
+        public void ShortRow_MissingTrailingCellsAreNull()
+        {
+            var b = new TableBuilder();
+            b.AddColumn("a", "A", DataType.Integer, false, false);
+            b.AddColumn("b", "B", DataType.ShortString, true, false);
+            b.AddColumn("c", "C", DataType.Float, false, false);
+            b.AddRow(new List<object> { 4 });
+            Assert.Equal(new object[] { 4, null, null }, b.GetTable().Rows[0]);
+        }
+
+        [Fact]
         public void WrongColumnsThrow()
         {
             var b = new TableBuilder();

@@ -94,7 +94,8 @@ namespace TELTETEC.Tests.Api
             Assert.Equal(("Adding", 25d), (info.Title, info.ProgressInPercentage));
             var data = (TaskNotificationEventData)_host.Events.Single(e => e.Name == "TaskNotification").Data;
             Assert.Equal((info.Id, "Sum", "added"), (data.TaskId, data.Title, data.Description));
-            Assert.ThrowsAny<Exception>(() => Worker.getTaskService(null, info));
+            // Finished, so unregistered: a further step fails, wrapped like every other failure.
+            await Assert.ThrowsAsync<PersistantTaskExecutionException>(() => Worker.ExecuteNext(null, info, null));
         }
 
         [Fact]

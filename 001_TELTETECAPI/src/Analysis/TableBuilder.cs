@@ -239,7 +239,7 @@ namespace TELTETEC.API.Analysis
         {
             if (row.Count > _table.Columns.Count) throw new Exception("Values does not fit table columns. ");
 
-            var rowArr = new object[row.Count];
+            var rowArr = new object[_table.Columns.Count];
             for (int colN = 0; colN < row.Count; colN++)
             {
                 var col = _table.Columns[colN];

@@ -65,10 +65,9 @@ namespace TELTETEC.API.Tasks
         /// </summary>
         public async Task<Next> ExecuteNext(ISession session, PersistantTaskInfo info, object state)
         {
-            PersistantTask taskService = getTaskService(session, info);
-
             try
             {
+                PersistantTask taskService = getTaskService(session, info);
                 info.AbortIfCancelled();
 
                 var next = await taskService.ExecuteNext(session, info, state);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using TELTETEC.Data;
@@ -83,6 +84,33 @@ namespace TELTETEC.Tests.Setup
             Assert.True(Convert.ToBoolean(scalar(dao, "SELECT published FROM rt_content WHERE id = 8")));
             exec(dao, "DROP TABLE rt_content");
             exec(dao, "DROP TABLE rt_user");
+        }
+
+        [Fact]
+        public void DatabaseOnlyRestore_WithSqlErrors_LogsBesideTheArchiveAndEnds()
+        {
+            var tables = ArchiveBuilder.SampleTables("rd");
+            tables[1].Data.Add(new object[] { 2, "twin", true });
+            string archive = Path.Combine(_dir, "db.site");
+            ArchiveBuilder.WriteDatabaseOnly(archive, tables);
+
+            var form = new frmInstallLocal(archive, "MySql", "Server=127.0.0.1;User Id=teltetec;Password=teltetec;Database=teltetec_test;", null, true);
+            // Answers the message boxes as a user would; gives up on a dialog that never ends.
+            var seen = new List<string>();
+            var start = DateTime.Now;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+                    if (f != form) { seen.Add(f.Text); f.Close(); }
+                if (DateTime.Now - start > TimeSpan.FromSeconds(60)) { timer.Stop(); form.Dispose(); }
+            };
+            timer.Start();
+            form.ShowDialog();
+            timer.Stop();
+
+            Assert.Equal(new[] { "Warning.", "Restored complete" }, seen);
+            Assert.Contains("Duplicate", File.ReadAllText(Directory.GetFiles(_dir, "Restore errors *.txt").Single()));
         }
 
         static object scalar(DataAccessObject dao, string sql)

@@ -56,11 +56,13 @@ namespace TELTETEC.Tests.Setup
         [Fact]
         public void Reg_StoresItIsDoneAndSendsTheDetailsAndTheOsDescription()
         {
+            // Read first: a new id is made on first use, and Reg's own thread must not race the test for it.
+            string downloadId = SetupUtils.DownloadId;
             SetupUtils.Reg("Ada Tester", "Example & Co", "ada@example.com", true);
 
             Assert.False(SetupUtils.ShowReg());
             string log = received("EVENT_ID=SysInfo");
-            Assert.Contains("ACTION=SETUPREG&DOWNLOAD_ID=" + SetupUtils.DownloadId + "&NAME=Ada+Tester&EMAIL=ada%40example.com&COMPANY=Example+%26+Co&SUBSCRIBE=YES", received("SETUPREG"));
+            Assert.Contains("ACTION=SETUPREG&DOWNLOAD_ID=" + downloadId + "&NAME=Ada+Tester&EMAIL=ada%40example.com&COMPANY=Example+%26+Co&SUBSCRIBE=YES", received("SETUPREG"));
             Assert.Contains("EVENT_DATA=" + Uri.EscapeUriString(SysInfo.getOSInfo()), log);
         }
 

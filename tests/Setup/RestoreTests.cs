@@ -19,6 +19,7 @@ namespace TELTETEC.Tests.Setup
     /// </summary>
     public class RestoreTests : IDisposable
     {
+        const string cnn = "Server=127.0.0.1;User Id=teltetec;Password=teltetec;Database=teltetec_test;";
         static Process _xvfb;
         readonly string _dir = Path.Combine(Path.GetTempPath(), "restoretests_" + Guid.NewGuid().ToString("N"));
 
@@ -57,7 +58,6 @@ namespace TELTETEC.Tests.Setup
         [InlineData("Postgres")]
         public void DatabaseOnlyRestore_ReplacesTablesAndInsertsEveryRow(string provider)
         {
-            const string cnn = "Server=127.0.0.1;User Id=teltetec;Password=teltetec;Database=teltetec_test;";
             var dao = new DataAccessObject(cnn, provider);
             exec(dao, "DROP TABLE IF EXISTS rt_user");
             exec(dao, "CREATE TABLE rt_user (id INTEGER, stale VARCHAR(10))");
@@ -94,7 +94,7 @@ namespace TELTETEC.Tests.Setup
             string archive = Path.Combine(_dir, "db.site");
             ArchiveBuilder.WriteDatabaseOnly(archive, tables);
 
-            var form = new frmInstallLocal(archive, "MySql", "Server=127.0.0.1;User Id=teltetec;Password=teltetec;Database=teltetec_test;", null, true);
+            var form = new frmInstallLocal(archive, "MySql", cnn, null, true);
             // Answers the message boxes as a user would; gives up on a dialog that never ends.
             var seen = new List<string>();
             var start = DateTime.Now;

@@ -57,7 +57,7 @@ namespace TELTETEC.API {
 				return false;
 			if (this.SafeTargetSessionId != other.SafeTargetSessionId)
 				return false;
-			// Parsed as (!a) == b, so this returns false exactly when the two flags match.
+			// Parsed as (!a) == b, so this returns false exactly when the two flags differ.
 			if (!this.ExcludeSourceSession == other.ExcludeSourceSession)
 				return false;
 			return (this.Data as APIIEventData).CanMerge(other.Data as APIIEventData);
@@ -66,17 +66,15 @@ namespace TELTETEC.API {
 			(this.Data as APIIEventData).MergeInSlave(other.Data as APIIEventData);
 		}
 		public bool IsSame(EventData data) {
-			// Two null payloads count as the same without checking the other fields.
-			if (this.Data == null && data.Data == null)
-				return true;
-			else if (this.Data != null && data.Data == null)
+			// Two null payloads are the same payload; the other fields still have to match.
+			if (this.Data != null && data.Data == null)
 				return false;
 			else if (this.Data == null && data.Data != null)
 				return false;
 
 			if (this.Name != data.Name)
 				return false;
-			if (!this.Data.Equals(data.Data))
+			if (!Equals(this.Data, data.Data))
 				return false;
 			if (this.SafeSourceSessionId != data.SafeSourceSessionId)
 				return false;

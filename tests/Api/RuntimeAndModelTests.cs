@@ -117,6 +117,13 @@ namespace TELTETEC.Tests.Api
         }
 
         [Fact]
+        public void EventData_WithoutPayloads_AreTheSameOnlyWithTheSameName()
+        {
+            Assert.True(new EventData("e", Source, Target, false, 0, null).IsSame(new EventData("e", Source, Target, false, 0, null)));
+            Assert.False(new EventData("e", Source, Target, false, 0, null).IsSame(new EventData("f", Source, Target, false, 0, null)));
+        }
+
+        [Fact]
         public void Definition_LooksUpByGuidAndLcid()
         {
             var cls = new APIContentClassInfo { Guid = Guid.NewGuid(), ClassName = "News" };

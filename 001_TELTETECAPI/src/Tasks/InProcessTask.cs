@@ -90,6 +90,9 @@ namespace TELTETEC.API.Tasks
     /// </summary>
     public interface IInProcessTask
     {
+        /// <summary>
+        /// The result is untyped, so callers must cast it to the type the task produces.
+        /// </summary>
         Task<object> ExecuteGeneric(InProcessTaskContext context);
     }
 

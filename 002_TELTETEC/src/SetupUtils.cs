@@ -22,7 +22,7 @@ namespace TELTETEC{
         private static int _externalVersion = 85;
 
 
-        public static String ServiceUrl = System.Configuration.ConfigurationManager.AppSettings["TELTETEC.Setup.ServiceUrl"] ?? "http://license-services.example/license/installation.aspx?";
+        public static String ServiceUrl = System.Configuration.ConfigurationManager.AppSettings["TELTETEC.Setup.ServiceUrl"] ?? "https://license-services.example/license/installation.aspx?";
 
 
 
@@ -192,10 +192,10 @@ namespace TELTETEC{
             if (_runningWebservers.ContainsKey(path)) {
                 try {
                     _runningWebservers[path].Process.Kill();
-                    _runningWebservers.Remove(path);
                 } catch {
 
                 }
+                _runningWebservers.Remove(path);
             }
         }
 
@@ -206,6 +206,7 @@ namespace TELTETEC{
             mkey = mkey.CreateSubKey(regname);
 
             T value = (T)mkey.GetValue(key);
+            mkey.Close();
 
             if (value == null)
                 return defaultValue;
@@ -218,6 +219,7 @@ namespace TELTETEC{
             RegistryKey mkey = Registry.CurrentUser;
             mkey = mkey.CreateSubKey(regname);
             mkey.SetValue(key, value);
+            mkey.Close();
         }
 
         private static bool isDownloadIdValid(string downloadId) {
@@ -238,6 +240,7 @@ namespace TELTETEC{
 
 
         public static string DownloadId {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             get {
 
                 if (isDownloadIdValid(_downloadId))
@@ -332,8 +335,8 @@ namespace TELTETEC{
             if (address.EndsWith("/edit/"))
                 address = address.Substring(0, address.Length - 5);
 
-            if (address.EndsWith("default.aspx"))
-                address = address.Substring(0, address.Length - "default.aspx".Length);
+            if (address.EndsWith("default.aspx/"))
+                address = address.Substring(0, address.Length - "default.aspx/".Length);
 
             return address;
         }
@@ -385,7 +388,7 @@ namespace TELTETEC{
         }
 
         public static void Log(string eventID, string eventData) {
-            QueLicenseServerRequest("LOG", "EVENT_ID=" + eventID + "&EVENT_DATA=" + eventData);
+            QueLicenseServerRequest("LOG", "EVENT_ID=" + eventID + "&EVENT_DATA=" + HttpUtility.UrlEncode(eventData));
         }
 
 
@@ -510,7 +513,7 @@ namespace TELTETEC{
 
             vsid = "{E24C65DC-7377-472B-9ABA-BC803B73C61A}";
 
-            int port = new Random().Next(10000, 70000);
+            int port = new Random().Next(10000, 65536);
 
             using (StreamWriter swsln = new StreamWriter(solutionFile, false)) {
 

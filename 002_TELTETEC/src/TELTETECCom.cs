@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using TELTETEC.Common;
 
@@ -25,11 +26,27 @@ namespace TELTETEC
         public T GetObject<T>(string action, object parameters)
         {
             BinaryFormatter formatter1 = new BinaryFormatter();
+            formatter1.Binder = new AnswerBinder();
             byte[] data = GetBytes(action, parameters);
             object o = formatter1.Deserialize(new MemoryStream(data));
             if (o is Exception) 
                 throw (Exception)o;
             return (T)o;
+        }
+        /// <summary>
+        /// Lets an answer hold only the types the site sends: values, strings, arrays, a list of
+        /// paths and exceptions (with their data dictionary). Any other type is refused.
+        /// </summary>
+        private class AnswerBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type != null && (type.IsPrimitive || type == typeof(string) || type == typeof(List<string>)
+                    || typeof(Exception).IsAssignableFrom(type) || type.FullName == "System.Collections.ListDictionaryInternal"))
+                    return type;
+                throw new SerializationException("The answer holds a type that is not accepted: " + typeName);
+            }
         }
         public byte[] GetBytes(string action, object parameters)
         {
@@ -46,6 +63,10 @@ namespace TELTETEC
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    // The retry alone may use TLS 1.0; later connections go back to TLS 1.2.
                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                 }
                 throw e;

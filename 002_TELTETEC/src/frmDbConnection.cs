@@ -205,7 +205,7 @@ namespace TELTETEC
             else if (rdbDbSQLExpress.Checked)
             {
                 // For SQL Express only the file path is required. The string returned is the one
-                // cached by test, which stays empty until test creates a new file.
+                // cached by test, which stays empty until test has run.
                 if (txtFilePath.Text.Length == 0)
                     return null;
                connectionString = _sqlExpressCnnString;
@@ -471,12 +471,16 @@ namespace TELTETEC
                     // WebsitePath C:\site, "~\App_Data\TELTETEC.mdf" becomes C:\site\App_Data\TELTETEC.mdf.
                     filepath = filepath.Replace("~", WebsitePath);
                 }
-                // The file is created only when it does not exist yet. _sqlExpressCnnString is set
-                // only here, so GetConnectionString returns it for SQL Express only after this
-                // step has run.
+                // The file is created only when it does not exist yet; an existing file is attached.
+                // _sqlExpressCnnString is set only here, so GetConnectionString returns it for SQL
+                // Express only after this step has run.
                 if (!File.Exists(filepath))
                 {
                     _sqlExpressCnnString = RestoreWebSite.CreateSqlExpressAndReturnCnnString(filepath);
+                }
+                else
+                {
+                    _sqlExpressCnnString = @"Data Source=.\SQLEXPRESS;AttachDbFilename=" + Path.GetFullPath(filepath) + ";Integrated Security=True;";
                 }
             }
             // GetConnectionString must be read after the step above, because for SQL Express it

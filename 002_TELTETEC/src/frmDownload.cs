@@ -98,8 +98,11 @@ namespace TELTETEC
                 try { if (File.Exists(_fileName)) File.Delete(_fileName); }
                 catch { }
             }
-            this.DialogResult = result;
-            Close();
+            Invoke((MethodInvoker)delegate
+            {
+                this.DialogResult = result;
+                Close();
+            });
         }
 
         private bool cancel()
@@ -115,12 +118,16 @@ namespace TELTETEC
         private bool downloadNow()
         {
             _com = new TELTETECCom(_address, _username, _password);
-            prgProgress.Minimum = 0;
-            prgProgress.Maximum = 1000;
+            // The controls are changed on the form's own thread.
+            Invoke((MethodInvoker)delegate
+            {
+                prgProgress.Minimum = 0;
+                prgProgress.Maximum = 1000;
+                lblCaption.Text = "Extracting database...";
+            });
 
             // the site extracts its database
 
-            lblCaption.Text = "Extracting database...";
             string databaseId = _com.StartDatabaseExtraction();
             _jobId = databaseId;
             DatabaseExtractionStatus databaseStatus;
@@ -129,15 +136,21 @@ namespace TELTETEC
                 Thread.Sleep(500);
                 if (cancel()) return false;
                 databaseStatus = _com.GetDatabaseExtractionStatus(databaseId);
-                lblDescription.Text = databaseStatus.Caption;
-                lblDescription2.Text = databaseStatus.Description;
-                prgProgress.Value = (int)Math.Min(1000, Math.Max(0, databaseStatus.ProgressInPercentage * 10));
+                Invoke((MethodInvoker)delegate
+                {
+                    lblDescription.Text = databaseStatus.Caption;
+                    lblDescription2.Text = databaseStatus.Description;
+                    prgProgress.Value = (int)Math.Min(1000, Math.Max(0, databaseStatus.ProgressInPercentage * 10));
+                });
             } while (!databaseStatus.Completed);
 
             // the site searches its files
 
-            lblCaption.Text = "Searching files...";
-            prgProgress.Value = 0;
+            Invoke((MethodInvoker)delegate
+            {
+                lblCaption.Text = "Searching files...";
+                prgProgress.Value = 0;
+            });
             _jobId = _com.StartDownload(new ArchiveSearcher(databaseId));
             ArchiveSearchStatus searchStatus;
             do
@@ -145,13 +158,16 @@ namespace TELTETEC
                 Thread.Sleep(500);
                 if (cancel()) return false;
                 searchStatus = _com.GetSearchStatus(_jobId);
-                lblDescription.Text = searchStatus.FilesFound + " files found, " + SetupUtils.GetByteSizeString(searchStatus.BytesFound);
-                lblDescription2.Text = searchStatus.CurrentPath;
+                Invoke((MethodInvoker)delegate
+                {
+                    lblDescription.Text = searchStatus.FilesFound + " files found, " + SetupUtils.GetByteSizeString(searchStatus.BytesFound);
+                    lblDescription2.Text = searchStatus.CurrentPath;
+                });
             } while (!searchStatus.Completed);
 
             // the archive comes in chunks
 
-            lblCaption.Text = "Downloading website...";
+            Invoke((MethodInvoker)delegate { lblCaption.Text = "Downloading website..."; });
             DateTime start = DateTime.Now;
             long received = 0;
             long bytesRead, bytesToCompress;
@@ -172,13 +188,16 @@ namespace TELTETEC
                     TimeSpan elapsed = DateTime.Now - start;
                     // the archive is compressed, so the found bytes are an upper estimate
                     double part = searchStatus.BytesFound > 0 ? Math.Min(1d, (double)received / searchStatus.BytesFound) : 0;
-                    prgProgress.Value = (int)(part * 1000);
-                    lblDescription.Text = SetupUtils.GetByteSizeString(received) + " downloaded in " + SetupUtils.GetTimespanStringShort(elapsed);
-                    lblDescription2.Text = received > 0 ? SetupUtils.GetByteSizeString(received / Math.Max(1, elapsed.TotalSeconds)) + "/sec" : "";
+                    Invoke((MethodInvoker)delegate
+                    {
+                        prgProgress.Value = (int)(part * 1000);
+                        lblDescription.Text = SetupUtils.GetByteSizeString(received) + " downloaded in " + SetupUtils.GetTimespanStringShort(elapsed);
+                        lblDescription2.Text = received > 0 ? SetupUtils.GetByteSizeString(received / Math.Max(1, elapsed.TotalSeconds)) + "/sec" : "";
+                    });
                 } while (!completed);
             }
             _jobId = null;
-            prgProgress.Value = 1000;
+            Invoke((MethodInvoker)delegate { prgProgress.Value = 1000; });
 
             if (failed.Count > 0)
                 _closingMessage = "The website could not read these files:" + Environment.NewLine + string.Join(Environment.NewLine, failed.ToArray());

@@ -88,6 +88,9 @@ namespace TELTETEC
             // Controls must exist before the worker starts, because restoreNow writes to the
             // progress bar and labels straight away.
             InitializeComponent();
+            // The handle is made on this thread, so the worker can hand its changes to the
+            // controls over to it.
+            CreateHandle();
 
             // begin restore
 
@@ -186,7 +189,8 @@ namespace TELTETEC
         }
         /// <summary>
         /// Runs on the pool thread and turns every result, including exceptions, into
-        /// _closingMessage for FormClosing to show.
+        /// _closingMessage for FormClosing to show. The controls are changed on the dialog's own
+        /// thread, so the work goes on as that thread runs the dialog.
         /// </summary>
         private void restore()
         {
@@ -215,9 +219,8 @@ namespace TELTETEC
             }
 
             // After a cancel the Cancel button has closed the dialog already (FormClosing showed
-            // the cancelled message). Otherwise, once the dialog is shown (a small archive can be
-            // restored before it is), the result is set and the form closed on its own thread,
-            // where FormClosing's dialogs can run (setting the result closes a modal form).
+            // the cancelled message). Otherwise the result is set and the form closed on its own
+            // thread, where FormClosing's dialogs can run (setting the result closes a modal form).
             MethodInvoker close = delegate { if (_success) DialogResult = DialogResult.OK; else Close(); };
             if (!_cancelled)
             {
@@ -231,17 +234,19 @@ namespace TELTETEC
         /// </summary>
         private bool restoreNow()
         {
-            prgProgress.Minimum = 0;
-            prgProgress.Maximum = 1000;
+            Invoke((MethodInvoker)delegate { prgProgress.Minimum = 0; prgProgress.Maximum = 1000; });
 
             #region Extract files
 
-            if (_websitePath == null)
-                lblCaption.Text = "Restoring database...";
-            else
-                lblCaption.Text = "Restoring website...";
+            Invoke((MethodInvoker)delegate
+            {
+                if (_websitePath == null)
+                    lblCaption.Text = "Restoring database...";
+                else
+                    lblCaption.Text = "Restoring website...";
 
-            lblDescription.Text = "Extracting files...";
+                lblDescription.Text = "Extracting files...";
+            });
 
             ArchiveExpander expander = new ArchiveExpander();
 
@@ -282,8 +287,7 @@ namespace TELTETEC
 
                 // recover metadata and data
 
-                lblDescription2.Text = "";
-                lblDescription.Text = "Preparing database...";
+                Invoke((MethodInvoker)delegate { lblDescription2.Text = ""; lblDescription.Text = "Preparing database..."; });
 
                 // Expects exactly one *.count file; indexing [0] throws if none was extracted.
                 int totalRecordCount = int.Parse(File.ReadAllText(Directory.GetFiles(_workingFolder + @"\App_Data\Temp\", "*.count")[0]));
@@ -301,20 +305,20 @@ namespace TELTETEC
 
                 // delete all existing tables
 
-                lblDescription.Text = "Deleting old tables...";
+                Invoke((MethodInvoker)delegate { lblDescription.Text = "Deleting old tables..."; });
 
                 int currentCount = 0;
 
                 foreach (DbAction deleteAction in deleteActions)
                 {
                     currentCount += 1;
-                    lblDescription2.Text = "Deleting table " + currentCount + " of " + deleteActions.Count;
+                    Invoke((MethodInvoker)delegate { lblDescription2.Text = "Deleting table " + currentCount + " of " + deleteActions.Count; });
 
                     if (_cancelled) return false;
 
                     // Maps progress onto 100–300; for example table 5 of 20 gives 100 + 200 × 0.25
                     // = 150.
-                    prgProgress.Value = 100 + (int)(double)(200d * ((double)currentCount / (double)deleteActions.Count));
+                    Invoke((MethodInvoker)delegate { prgProgress.Value = 100 + (int)(double)(200d * ((double)currentCount / (double)deleteActions.Count)); });
                     // Failures are ignored because a table being deleted may not exist in the
                     // target database.
                     try { dao.DbProvider.UpdateDatabase(new List<DbAction>(new DbAction[] { deleteAction })); }
@@ -323,8 +327,7 @@ namespace TELTETEC
 
                 // create all tables
 
-                lblDescription2.Text = "";
-                lblDescription.Text = "Creating tables...";
+                Invoke((MethodInvoker)delegate { lblDescription2.Text = ""; lblDescription.Text = "Creating tables..."; });
 
                 currentCount = 0;
 
@@ -332,8 +335,11 @@ namespace TELTETEC
                 {
                     currentCount += 1;
                     if (_cancelled) return false;
-                    lblDescription2.Text = "Creating field " + currentCount + " of " + addActions.Count;
-                    prgProgress.Value = 300 + (int)(double)(300d * ((double)currentCount / (double)addActions.Count));
+                    Invoke((MethodInvoker)delegate
+                    {
+                        lblDescription2.Text = "Creating field " + currentCount + " of " + addActions.Count;
+                        prgProgress.Value = 300 + (int)(double)(300d * ((double)currentCount / (double)addActions.Count));
+                    });
                     // Unlike the deletes, a failure here stops the restore and its message becomes
                     // the closing message.
                     dao.DbProvider.UpdateDatabase(new List<DbAction>(new DbAction[] { addAction }));
@@ -341,8 +347,7 @@ namespace TELTETEC
 
                 // restore all records
 
-                lblDescription2.Text = "";
-                lblDescription.Text = "Inserting records...";
+                Invoke((MethodInvoker)delegate { lblDescription2.Text = ""; lblDescription.Text = "Inserting records..."; });
 
                 currentCount = 0;
 
@@ -358,7 +363,7 @@ namespace TELTETEC
                     }
                 }
 
-                lblDescription2.Text = "";
+                Invoke((MethodInvoker)delegate { lblDescription2.Text = ""; });
 
                 // disable scheduled tasks
 
@@ -458,17 +463,20 @@ namespace TELTETEC
         }
         private void expander_Progress(object sender, TELTETEC.Common.ArchiveExpander.ProgressArgs e)
         {
-            // update progress bar
+            // update progress bar (the expander raises this on the restore's pool thread)
 
-            prgProgress.Value = (int)Math.Round(e.EstimatedProgressInPercentage);
-
-            if (_dbProvider == null)
+            Invoke((MethodInvoker)delegate
             {
-                prgProgress.Value = prgProgress.Value * 10;
-            }
+                prgProgress.Value = (int)Math.Round(e.EstimatedProgressInPercentage);
 
-            lblDescription2.Text = e.Current.ToString() + " of " + e.FileCount.ToString() + " files. " +
-              Utils.GetByteSizeString(e.BytesExpanded) + " of " + Utils.GetByteSizeString(e.BytesToExpand);
+                if (_dbProvider == null)
+                {
+                    prgProgress.Value = prgProgress.Value * 10;
+                }
+
+                lblDescription2.Text = e.Current.ToString() + " of " + e.FileCount.ToString() + " files. " +
+                  Utils.GetByteSizeString(e.BytesExpanded) + " of " + Utils.GetByteSizeString(e.BytesToExpand);
+            });
 
             // handle cancel
 
@@ -511,10 +519,14 @@ namespace TELTETEC
                 if (updatePageCount > 17)
                 {
                     if (_cancelled) return;
-                    lblDescription2.Text = "Inserting record " + currentCount.ToString() + " of " + totalCount.ToString() + " in " + bkup.TableName;
-                    // Maps progress onto 600–1000; record 500 of 2000 gives 600 + 400 × 0.25 =
-                    // 700.
-                    prgProgress.Value = 600 + (int)(double)(400d * ((double)currentCount / (double)totalCount));
+                    int count = currentCount;
+                    Invoke((MethodInvoker)delegate
+                    {
+                        lblDescription2.Text = "Inserting record " + count.ToString() + " of " + totalCount.ToString() + " in " + bkup.TableName;
+                        // Maps progress onto 600–1000; record 500 of 2000 gives 600 + 400 × 0.25 =
+                        // 700.
+                        prgProgress.Value = 600 + (int)(double)(400d * ((double)count / (double)totalCount));
+                    });
                     updatePageCount = 0;
                 }
 
@@ -593,7 +605,9 @@ namespace TELTETEC
                         {
                             // A failed commit rewinds to the batch start and replays those rows
                             // without a transaction, so one bad row no longer blocks the others.
+                            // The replayed rows are counted once only.
                             useTransactions = false;
+                            currentCount -= i - transactionStartRecord;
                             i = transactionStartRecord;
                         }
                     }

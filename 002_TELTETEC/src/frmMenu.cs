@@ -75,7 +75,7 @@ namespace TELTETEC {
         private void btnDownload_Click(object sender, EventArgs e) {
             frmConnect connect = new frmConnect();
             if (connect.ShowDialog(this) == DialogResult.OK) {
-                frmDownload form = new frmDownload(connect.Address, connect.Username, connect.Password, dlgSave.FileName);
+                frmDownload form = new frmDownload(connect.Address, connect.Username, connect.Password, null);
                 // The download form receives the address and credentials from frmConnect. The menu
                 // is shown again whatever the download result is.
                 this.Hide();

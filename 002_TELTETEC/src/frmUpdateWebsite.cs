@@ -99,13 +99,16 @@ namespace TELTETEC
             lblDescription.Text = "Initiating download...";
             this.Refresh();
             client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(wc_DownloadProgressChanged);
+            Exception error = null;
+            client.DownloadFileCompleted += (s, e) => error = e.Error;
             client.DownloadFileAsync(new Uri(updateFilePath), filePath);
             while (client.IsBusy) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+            if (error != null) throw error;
         }
 
         void wc_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            double ratio = (1 / ((double)e.TotalBytesToReceive / (double)e.BytesReceived));
+            double ratio = e.TotalBytesToReceive > 0 ? (1 / ((double)e.TotalBytesToReceive / (double)e.BytesReceived)) : 0;
             lblDescription.Text = "Downloading " + TELTETEC.Common.Utils.GetByteSizeString(e.BytesReceived) + " " + ratio.ToString("00.0%");
             prg.Value = (int)Math.Round(ratio * 1000);
             this.Refresh();
@@ -217,14 +220,17 @@ namespace TELTETEC
                         if (addedAppOffLineFile) SystemUpdateUtils.DeleteAppOffLineFile(_siteRootPath);
                         if (ok)
                         {
-
-                            lblCaption.Text = "Converting ontology file";
-                            lblDescription.Text = "Please wait... ";
-                            prg.Value = 970;
+                            // The controls and message boxes are used on the form's own thread.
+                            Invoke((MethodInvoker)delegate
+                            {
+                                lblCaption.Text = "Converting ontology file";
+                                lblDescription.Text = "Please wait... ";
+                                prg.Value = 970;
+                            });
                             bool isDefinitionConversion = false;
                             if (convertNewDefinitionFile(dao))
                             {                              
-                                MessageBox.Show(this, "IMPORTANT, PLEASE READ THIS: " + Environment.NewLine + Environment.NewLine + "The update involved changes the to format of the Ontology file, " + Environment.NewLine + "and you must, MUST, regenerate code in the new Ontology plugin in" + Environment.NewLine + "Visual Studio before you can start the site." + Environment.NewLine + Environment.NewLine + "Open the file \"Content.definition\" at the site root " + Environment.NewLine + "after installing the plugin and click save once to regenerate." + Environment.NewLine + Environment.NewLine + "Install the plugin from this setup program", "Update complete", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                Invoke((MethodInvoker)delegate { MessageBox.Show(this, "IMPORTANT, PLEASE READ THIS: " + Environment.NewLine + Environment.NewLine + "The update involved changes the to format of the Ontology file, " + Environment.NewLine + "and you must, MUST, regenerate code in the new Ontology plugin in" + Environment.NewLine + "Visual Studio before you can start the site." + Environment.NewLine + Environment.NewLine + "Open the file \"Content.definition\" at the site root " + Environment.NewLine + "after installing the plugin and click save once to regenerate." + Environment.NewLine + Environment.NewLine + "Install the plugin from this setup program", "Update complete", MessageBoxButtons.OK, MessageBoxIcon.Information); });
                                 isDefinitionConversion = true;
                             }
                             if (isWebApp)
@@ -233,32 +239,43 @@ namespace TELTETEC
                                 _showProjectFileDiaLogueComplate = false;
                                 while (!_showProjectFileDiaLogueComplate) System.Threading.Thread.Sleep(100);                                
                             }
-                            lblCaption.Text = "Update complete";
-                            lblDescription.Text = "Please rebuild the solution in Visual Studio. ";
-                            prg.Value = 1000;
-                            if (!isDefinitionConversion)
+                            Invoke((MethodInvoker)delegate
                             {
-                                if (_update.RecommendFullRebuildAfterUpdate)
+                                lblCaption.Text = "Update complete";
+                                lblDescription.Text = "Please rebuild the solution in Visual Studio. ";
+                                prg.Value = 1000;
+                                if (!isDefinitionConversion)
                                 {
-                                    MessageBox.Show(this, "Important message:" + Environment.NewLine + Environment.NewLine + "PLEASE NOTE: The update involved changes to the code generation, " + Environment.NewLine + "so you must perform a Full Rebuild in the ontology module to " + Environment.NewLine + "regenerate code files after the update has completed.", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    if (_update.RecommendFullRebuildAfterUpdate)
+                                    {
+                                        MessageBox.Show(this, "Important message:" + Environment.NewLine + Environment.NewLine + "PLEASE NOTE: The update involved changes to the code generation, " + Environment.NewLine + "so you must perform a Full Rebuild in the ontology module to " + Environment.NewLine + "regenerate code files after the update has completed.", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    }
+                                    if (_existingBuild < _build40)
+                                    {
+                                        MessageBox.Show(this, "Update completed successfully." + Environment.NewLine + Environment.NewLine + "PLEASE NOTE: The site is running .NET v3.5 or earlier. " + Environment.NewLine + Environment.NewLine + "Please upgrade this website to .NET 4.0 or later " + Environment.NewLine + "using Visual Studio and rebuild it. ", "Update completed successfully.", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    }
+                                    else
+                                    {
+                                        MessageBox.Show(this, "Update completed successfully." + Environment.NewLine + Environment.NewLine + "Please rebuild the solution in Visual Studio. ", "Update Complete", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    }
                                 }
-                                if (_existingBuild < _build40)
-                                {
-                                    MessageBox.Show(this, "Update completed successfully." + Environment.NewLine + Environment.NewLine + "PLEASE NOTE: The site is running .NET v3.5 or earlier. " + Environment.NewLine + Environment.NewLine + "Please upgrade this website to .NET 4.0 or later " + Environment.NewLine + "using Visual Studio and rebuild it. ", "Update completed successfully.", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                }
-                                else
-                                {
-                                    MessageBox.Show(this, "Update completed successfully." + Environment.NewLine + Environment.NewLine + "Please rebuild the solution in Visual Studio. ", "Update Complete", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                }
-                            }
-                            this.Close();
+                                this.Close();
+                            });
+                        }
+                        else
+                        {
+                            // Cancelled or not updated: the choice is offered again.
+                            Invoke((MethodInvoker)initiateControls);
                         }
                     }
                     catch (Exception ex)
                     {
                         if (addedAppOffLineFile) SystemUpdateUtils.DeleteAppOffLineFile(_siteRootPath);
-                        MessageBox.Show(this, ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        initiateControls();
+                        Invoke((MethodInvoker)delegate
+                        {
+                            MessageBox.Show(this, ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            initiateControls();
+                        });
                     }
                     return;
                 });
@@ -474,10 +491,14 @@ namespace TELTETEC
 
         void update_ProgressUpdate(object sender, UpdateStatusInfo e)
         {
-            lblCaption.Text = e.Caption;
-            lblDescription.Text = e.Description;
-            prg.Value = (int)Math.Round(e.ProgressInPercentage * 10);
-            this.Refresh();
+            // Raised on the update's pool thread.
+            Invoke((MethodInvoker)delegate
+            {
+                lblCaption.Text = e.Caption;
+                lblDescription.Text = e.Description;
+                prg.Value = (int)Math.Round(e.ProgressInPercentage * 10);
+                this.Refresh();
+            });
         }
 
         private void cmbUpdateOptions_SelectedIndexChanged(object sender, EventArgs e)

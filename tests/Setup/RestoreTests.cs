@@ -13,29 +13,19 @@ using Xunit;
 namespace TELTETEC.Tests.Setup
 {
     /// <summary>
-    /// The restore through frmInstallLocal (never shown; it runs on construction) and the archive
-    /// checks frmMenu.InstallSiteFile branches on. Forms need an X display: Xvfb is started when
-    /// DISPLAY is not set.
+    /// The restore through frmInstallLocal (shown as the program shows it, its messages answered)
+    /// and the archive checks frmMenu.InstallSiteFile branches on.
     /// </summary>
     public class RestoreTests : IDisposable
     {
         const string cnn = "Server=127.0.0.1;User Id=teltetec;Password=teltetec;Database=teltetec_test;";
-        static Process _xvfb;
         readonly string _dir = Path.Combine(Path.GetTempPath(), "restoretests_" + Guid.NewGuid().ToString("N"));
 
-        static RestoreTests()
+        public RestoreTests()
         {
-            if (Environment.GetEnvironmentVariable("DISPLAY") != null) return;
-            // Output redirected, so the server does not hold the test run's output pipe open.
-            _xvfb = Process.Start(new ProcessStartInfo("Xvfb", ":87 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            EventHandler stop = (s, e) => { try { _xvfb.Kill(); } catch { } };
-            AppDomain.CurrentDomain.ProcessExit += stop;
-            AppDomain.CurrentDomain.DomainUnload += stop;
-            Thread.Sleep(1000);
-            Environment.SetEnvironmentVariable("DISPLAY", ":87");
+            Dialogs.EnsureDisplay();
+            Directory.CreateDirectory(_dir);
         }
-
-        public RestoreTests() { Directory.CreateDirectory(_dir); }
 
         public void Dispose() { try { Directory.Delete(_dir, true); } catch { } }
 
@@ -68,11 +58,9 @@ namespace TELTETEC.Tests.Setup
             ArchiveBuilder.WriteDatabaseOnly(archive, tables);
 
             var form = new frmInstallLocal(archive, provider, cnn, null, true);
-            FieldInfo message = typeof(frmInstallLocal).GetField("_closingMessage", BindingFlags.NonPublic | BindingFlags.Instance);
-            for (int i = 0; i < 600 && message.GetValue(form) == null; i++) Thread.Sleep(100);
+            Assert.Equal(new[] { "Restored complete" }, Dialogs.Run(() => form.ShowDialog(), f => f == form));
 
-            Assert.Equal("Database restore completed succesfully", message.GetValue(form));
-            Assert.True((bool)typeof(frmInstallLocal).GetField("_success", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form), (string)message.GetValue(form));
+            Assert.Equal("Database restore completed succesfully", typeof(frmInstallLocal).GetField("_closingMessage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
             foreach (var t in tables)
                 Assert.Equal((long)t.Data.Count, Convert.ToInt64(scalar(dao, "SELECT COUNT(*) FROM " + t.TableName)));
             Assert.Equal(0L, Convert.ToInt64(scalar(dao, "SELECT COUNT(*) FROM rt_user WHERE id = 99")));
@@ -86,31 +74,39 @@ namespace TELTETEC.Tests.Setup
             exec(dao, "DROP TABLE rt_user");
         }
 
-        [Fact]
-        public void DatabaseOnlyRestore_WithSqlErrors_LogsBesideTheArchiveAndEnds()
+        // A duplicate key in the content table's last batch: PostgreSQL then refuses the batch's
+        // commit and the rows are inserted once more, one by one.
+        [Theory]
+        [InlineData("MySql")]
+        [InlineData("Postgres")]
+        public void DatabaseOnlyRestore_WithSqlErrors_LogsBesideTheArchiveAndEnds(string provider)
         {
             var tables = ArchiveBuilder.SampleTables("rd");
-            tables[1].Data.Add(new object[] { 2, "twin", true });
+            tables[0].Data.Add(tables[0].Data[149]);
             string archive = Path.Combine(_dir, "db.site");
             ArchiveBuilder.WriteDatabaseOnly(archive, tables);
 
-            var form = new frmInstallLocal(archive, "MySql", cnn, null, true);
-            // Answers the message boxes as a user would; gives up on a dialog that never ends.
-            var seen = new List<string>();
-            var start = DateTime.Now;
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
-                    if (f != form) { seen.Add(f.Text); f.Close(); }
-                if (DateTime.Now - start > TimeSpan.FromSeconds(60)) { timer.Stop(); form.Dispose(); }
-            };
-            timer.Start();
-            form.ShowDialog();
-            timer.Stop();
+            var form = new frmInstallLocal(archive, provider, cnn, null, true);
+            Assert.Equal(new[] { "Warning.", "Restored complete" }, Dialogs.Run(() => form.ShowDialog(), f => f == form));
 
-            Assert.Equal(new[] { "Warning.", "Restored complete" }, seen);
-            Assert.Contains("Duplicate", File.ReadAllText(Directory.GetFiles(_dir, "Restore errors *.txt").Single()));
+            Assert.Contains("duplicate", File.ReadAllText(Directory.GetFiles(_dir, "Restore errors *.txt").Single()), StringComparison.OrdinalIgnoreCase);
+            var dao = new DataAccessObject(cnn, provider);
+            Assert.Equal(150L, Convert.ToInt64(scalar(dao, "SELECT COUNT(*) FROM rd_content")));
+            exec(dao, "DROP TABLE rd_content");
+            exec(dao, "DROP TABLE rd_user");
+        }
+
+        [Fact]
+        public void DbConnection_AnExistingSqlExpressFileIsAttached()
+        {
+            string file = Path.Combine(_dir, "site.mdf");
+            File.WriteAllBytes(file, new byte[1]);
+            var dialog = new frmDbConnection(null);
+            ((System.Windows.Forms.RadioButton)typeof(frmDbConnection).GetField("rdbDbSQLExpress", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Checked = true;
+            ((System.Windows.Forms.TextBox)typeof(frmDbConnection).GetField("txtFilePath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
+            // There is no SQL Express here: the test connection fails once its string is made.
+            Assert.ThrowsAny<Exception>(() => typeof(frmDbConnection).GetMethod("test", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, null));
+            Assert.Contains("AttachDbFilename=" + file + ";", dialog.GetConnectionString());
         }
 
         static object scalar(DataAccessObject dao, string sql)

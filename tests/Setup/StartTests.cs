@@ -63,7 +63,7 @@ namespace TELTETEC.Tests.Setup
             Assert.False(SetupUtils.ShowReg());
             string log = received("EVENT_ID=SysInfo");
             Assert.Contains("ACTION=SETUPREG&DOWNLOAD_ID=" + downloadId + "&NAME=Ada+Tester&EMAIL=ada%40example.com&COMPANY=Example+%26+Co&SUBSCRIBE=YES", received("SETUPREG"));
-            Assert.Contains("EVENT_DATA=" + Uri.EscapeUriString(SysInfo.getOSInfo()), log);
+            Assert.Contains("EVENT_DATA=" + System.Web.HttpUtility.UrlEncode(SysInfo.getOSInfo()), log);
         }
 
         [Fact]

@@ -98,13 +98,21 @@ namespace TELTETEC
                 try { if (File.Exists(_fileName)) File.Delete(_fileName); }
                 catch { }
             }
-            Invoke((MethodInvoker)delegate
+            onForm(delegate
             {
                 this.DialogResult = result;
                 Close();
             });
         }
 
+        /// <summary>
+        /// Makes a change to the controls on the form's own thread; once the form is closed the
+        /// work goes on without showing it.
+        /// </summary>
+        private void onForm(MethodInvoker change)
+        {
+            if (IsHandleCreated) Invoke(change);
+        }
         private bool cancel()
         {
             if (_cancelled && _jobId != null)
@@ -119,7 +127,7 @@ namespace TELTETEC
         {
             _com = new TELTETECCom(_address, _username, _password);
             // The controls are changed on the form's own thread.
-            Invoke((MethodInvoker)delegate
+            onForm(delegate
             {
                 prgProgress.Minimum = 0;
                 prgProgress.Maximum = 1000;
@@ -136,7 +144,7 @@ namespace TELTETEC
                 Thread.Sleep(500);
                 if (cancel()) return false;
                 databaseStatus = _com.GetDatabaseExtractionStatus(databaseId);
-                Invoke((MethodInvoker)delegate
+                onForm(delegate
                 {
                     lblDescription.Text = databaseStatus.Caption;
                     lblDescription2.Text = databaseStatus.Description;
@@ -146,7 +154,7 @@ namespace TELTETEC
 
             // the site searches its files
 
-            Invoke((MethodInvoker)delegate
+            onForm(delegate
             {
                 lblCaption.Text = "Searching files...";
                 prgProgress.Value = 0;
@@ -158,7 +166,7 @@ namespace TELTETEC
                 Thread.Sleep(500);
                 if (cancel()) return false;
                 searchStatus = _com.GetSearchStatus(_jobId);
-                Invoke((MethodInvoker)delegate
+                onForm(delegate
                 {
                     lblDescription.Text = searchStatus.FilesFound + " files found, " + SetupUtils.GetByteSizeString(searchStatus.BytesFound);
                     lblDescription2.Text = searchStatus.CurrentPath;
@@ -167,7 +175,7 @@ namespace TELTETEC
 
             // the archive comes in chunks
 
-            Invoke((MethodInvoker)delegate { lblCaption.Text = "Downloading website..."; });
+            onForm(delegate { lblCaption.Text = "Downloading website..."; });
             DateTime start = DateTime.Now;
             long received = 0;
             long bytesRead, bytesToCompress;
@@ -188,7 +196,7 @@ namespace TELTETEC
                     TimeSpan elapsed = DateTime.Now - start;
                     // the archive is compressed, so the found bytes are an upper estimate
                     double part = searchStatus.BytesFound > 0 ? Math.Min(1d, (double)received / searchStatus.BytesFound) : 0;
-                    Invoke((MethodInvoker)delegate
+                    onForm(delegate
                     {
                         prgProgress.Value = (int)(part * 1000);
                         lblDescription.Text = SetupUtils.GetByteSizeString(received) + " downloaded in " + SetupUtils.GetTimespanStringShort(elapsed);
@@ -197,7 +205,7 @@ namespace TELTETEC
                 } while (!completed);
             }
             _jobId = null;
-            Invoke((MethodInvoker)delegate { prgProgress.Value = 1000; });
+            onForm(delegate { prgProgress.Value = 1000; });
 
             if (failed.Count > 0)
                 _closingMessage = "The website could not read these files:" + Environment.NewLine + string.Join(Environment.NewLine, failed.ToArray());

@@ -234,11 +234,11 @@ namespace TELTETEC
         /// </summary>
         private bool restoreNow()
         {
-            Invoke((MethodInvoker)delegate { prgProgress.Minimum = 0; prgProgress.Maximum = 1000; });
+            onForm(delegate { prgProgress.Minimum = 0; prgProgress.Maximum = 1000; });
 
             #region Extract files
 
-            Invoke((MethodInvoker)delegate
+            onForm(delegate
             {
                 if (_websitePath == null)
                     lblCaption.Text = "Restoring database...";
@@ -287,7 +287,7 @@ namespace TELTETEC
 
                 // recover metadata and data
 
-                Invoke((MethodInvoker)delegate { lblDescription2.Text = ""; lblDescription.Text = "Preparing database..."; });
+                onForm(delegate { lblDescription2.Text = ""; lblDescription.Text = "Preparing database..."; });
 
                 // Expects exactly one *.count file; indexing [0] throws if none was extracted.
                 int totalRecordCount = int.Parse(File.ReadAllText(Directory.GetFiles(_workingFolder + @"\App_Data\Temp\", "*.count")[0]));
@@ -305,20 +305,20 @@ namespace TELTETEC
 
                 // delete all existing tables
 
-                Invoke((MethodInvoker)delegate { lblDescription.Text = "Deleting old tables..."; });
+                onForm(delegate { lblDescription.Text = "Deleting old tables..."; });
 
                 int currentCount = 0;
 
                 foreach (DbAction deleteAction in deleteActions)
                 {
                     currentCount += 1;
-                    Invoke((MethodInvoker)delegate { lblDescription2.Text = "Deleting table " + currentCount + " of " + deleteActions.Count; });
+                    onForm(delegate { lblDescription2.Text = "Deleting table " + currentCount + " of " + deleteActions.Count; });
 
                     if (_cancelled) return false;
 
                     // Maps progress onto 100–300; for example table 5 of 20 gives 100 + 200 × 0.25
                     // = 150.
-                    Invoke((MethodInvoker)delegate { prgProgress.Value = 100 + (int)(double)(200d * ((double)currentCount / (double)deleteActions.Count)); });
+                    onForm(delegate { prgProgress.Value = 100 + (int)(double)(200d * ((double)currentCount / (double)deleteActions.Count)); });
                     // Failures are ignored because a table being deleted may not exist in the
                     // target database.
                     try { dao.DbProvider.UpdateDatabase(new List<DbAction>(new DbAction[] { deleteAction })); }
@@ -327,7 +327,7 @@ namespace TELTETEC
 
                 // create all tables
 
-                Invoke((MethodInvoker)delegate { lblDescription2.Text = ""; lblDescription.Text = "Creating tables..."; });
+                onForm(delegate { lblDescription2.Text = ""; lblDescription.Text = "Creating tables..."; });
 
                 currentCount = 0;
 
@@ -335,7 +335,7 @@ namespace TELTETEC
                 {
                     currentCount += 1;
                     if (_cancelled) return false;
-                    Invoke((MethodInvoker)delegate
+                    onForm(delegate
                     {
                         lblDescription2.Text = "Creating field " + currentCount + " of " + addActions.Count;
                         prgProgress.Value = 300 + (int)(double)(300d * ((double)currentCount / (double)addActions.Count));
@@ -347,7 +347,7 @@ namespace TELTETEC
 
                 // restore all records
 
-                Invoke((MethodInvoker)delegate { lblDescription2.Text = ""; lblDescription.Text = "Inserting records..."; });
+                onForm(delegate { lblDescription2.Text = ""; lblDescription.Text = "Inserting records..."; });
 
                 currentCount = 0;
 
@@ -363,7 +363,7 @@ namespace TELTETEC
                     }
                 }
 
-                Invoke((MethodInvoker)delegate { lblDescription2.Text = ""; });
+                onForm(delegate { lblDescription2.Text = ""; });
 
                 // disable scheduled tasks
 
@@ -461,11 +461,19 @@ namespace TELTETEC
 
             return true;
         }
+        /// <summary>
+        /// Makes a change to the controls on the form's own thread; once the form is closed the
+        /// work goes on without showing it.
+        /// </summary>
+        private void onForm(MethodInvoker change)
+        {
+            if (IsHandleCreated) Invoke(change);
+        }
         private void expander_Progress(object sender, TELTETEC.Common.ArchiveExpander.ProgressArgs e)
         {
             // update progress bar (the expander raises this on the restore's pool thread)
 
-            Invoke((MethodInvoker)delegate
+            onForm(delegate
             {
                 prgProgress.Value = (int)Math.Round(e.EstimatedProgressInPercentage);
 
@@ -520,7 +528,7 @@ namespace TELTETEC
                 {
                     if (_cancelled) return;
                     int count = currentCount;
-                    Invoke((MethodInvoker)delegate
+                    onForm(delegate
                     {
                         lblDescription2.Text = "Inserting record " + count.ToString() + " of " + totalCount.ToString() + " in " + bkup.TableName;
                         // Maps progress onto 600–1000; record 500 of 2000 gives 600 + 400 × 0.25 =

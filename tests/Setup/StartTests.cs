@@ -56,7 +56,7 @@ namespace TELTETEC.Tests.Setup
         [Fact]
         public void Reg_StoresItIsDoneAndSendsTheDetailsAndTheOsDescription()
         {
-            // Read first: a new id is made on first use, and Reg's own thread must not race the test for it.
+            // The id Reg sends.
             string downloadId = SetupUtils.DownloadId;
             SetupUtils.Reg("Ada Tester", "Example & Co", "ada@example.com", true);
 

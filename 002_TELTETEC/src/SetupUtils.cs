@@ -424,6 +424,15 @@ namespace TELTETEC{
         }
 
 
+        /// <summary>
+        /// Makes a change to a form's controls on the form's own thread, for work that runs on
+        /// another; once the form is closed the work goes on without showing it.
+        /// </summary>
+        public static void OnFormThread(Control form, MethodInvoker change) {
+            if (form.IsHandleCreated)
+                form.Invoke(change);
+        }
+
         public static bool IsWebAppProject(string webSitePath) {
             string[] files = Directory.GetFiles(webSitePath, "*.csproj");
             return files.Length != 0;

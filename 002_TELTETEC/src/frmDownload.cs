@@ -98,21 +98,13 @@ namespace TELTETEC
                 try { if (File.Exists(_fileName)) File.Delete(_fileName); }
                 catch { }
             }
-            onForm(delegate
+            SetupUtils.OnFormThread(this, delegate
             {
                 this.DialogResult = result;
                 Close();
             });
         }
 
-        /// <summary>
-        /// Makes a change to the controls on the form's own thread; once the form is closed the
-        /// work goes on without showing it.
-        /// </summary>
-        private void onForm(MethodInvoker change)
-        {
-            if (IsHandleCreated) Invoke(change);
-        }
         private bool cancel()
         {
             if (_cancelled && _jobId != null)
@@ -127,7 +119,7 @@ namespace TELTETEC
         {
             _com = new TELTETECCom(_address, _username, _password);
             // The controls are changed on the form's own thread.
-            onForm(delegate
+            SetupUtils.OnFormThread(this, delegate
             {
                 prgProgress.Minimum = 0;
                 prgProgress.Maximum = 1000;
@@ -144,7 +136,7 @@ namespace TELTETEC
                 Thread.Sleep(500);
                 if (cancel()) return false;
                 databaseStatus = _com.GetDatabaseExtractionStatus(databaseId);
-                onForm(delegate
+                SetupUtils.OnFormThread(this, delegate
                 {
                     lblDescription.Text = databaseStatus.Caption;
                     lblDescription2.Text = databaseStatus.Description;
@@ -154,7 +146,7 @@ namespace TELTETEC
 
             // the site searches its files
 
-            onForm(delegate
+            SetupUtils.OnFormThread(this, delegate
             {
                 lblCaption.Text = "Searching files...";
                 prgProgress.Value = 0;
@@ -166,7 +158,7 @@ namespace TELTETEC
                 Thread.Sleep(500);
                 if (cancel()) return false;
                 searchStatus = _com.GetSearchStatus(_jobId);
-                onForm(delegate
+                SetupUtils.OnFormThread(this, delegate
                 {
                     lblDescription.Text = searchStatus.FilesFound + " files found, " + SetupUtils.GetByteSizeString(searchStatus.BytesFound);
                     lblDescription2.Text = searchStatus.CurrentPath;
@@ -175,7 +167,7 @@ namespace TELTETEC
 
             // the archive comes in chunks
 
-            onForm(delegate { lblCaption.Text = "Downloading website..."; });
+            SetupUtils.OnFormThread(this, delegate { lblCaption.Text = "Downloading website..."; });
             DateTime start = DateTime.Now;
             long received = 0;
             long bytesRead, bytesToCompress;
@@ -196,7 +188,7 @@ namespace TELTETEC
                     TimeSpan elapsed = DateTime.Now - start;
                     // the archive is compressed, so the found bytes are an upper estimate
                     double part = searchStatus.BytesFound > 0 ? Math.Min(1d, (double)received / searchStatus.BytesFound) : 0;
-                    onForm(delegate
+                    SetupUtils.OnFormThread(this, delegate
                     {
                         prgProgress.Value = (int)(part * 1000);
                         lblDescription.Text = SetupUtils.GetByteSizeString(received) + " downloaded in " + SetupUtils.GetTimespanStringShort(elapsed);
@@ -205,7 +197,7 @@ namespace TELTETEC
                 } while (!completed);
             }
             _jobId = null;
-            onForm(delegate { prgProgress.Value = 1000; });
+            SetupUtils.OnFormThread(this, delegate { prgProgress.Value = 1000; });
 
             if (failed.Count > 0)
                 _closingMessage = "The website could not read these files:" + Environment.NewLine + string.Join(Environment.NewLine, failed.ToArray());

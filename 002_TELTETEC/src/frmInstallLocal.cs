@@ -222,11 +222,7 @@ namespace TELTETEC
             // the cancelled message). Otherwise the result is set and the form closed on its own
             // thread, where FormClosing's dialogs can run (setting the result closes a modal form).
             MethodInvoker close = delegate { if (_success) DialogResult = DialogResult.OK; else Close(); };
-            if (!_cancelled)
-            {
-                while (!IsHandleCreated) System.Threading.Thread.Sleep(50);
-                BeginInvoke(close);
-            }
+            if (!_cancelled) SetupUtils.OnFormThread(this, close);
         }
         /// <summary>
         /// The progress bar is split into ranges: extraction up to 100, deleting tables 100–300,
@@ -234,11 +230,11 @@ namespace TELTETEC
         /// </summary>
         private bool restoreNow()
         {
-            onForm(delegate { prgProgress.Minimum = 0; prgProgress.Maximum = 1000; });
+            SetupUtils.OnFormThread(this, delegate { prgProgress.Minimum = 0; prgProgress.Maximum = 1000; });
 
             #region Extract files
 
-            onForm(delegate
+            SetupUtils.OnFormThread(this, delegate
             {
                 if (_websitePath == null)
                     lblCaption.Text = "Restoring database...";
@@ -287,7 +283,7 @@ namespace TELTETEC
 
                 // recover metadata and data
 
-                onForm(delegate { lblDescription2.Text = ""; lblDescription.Text = "Preparing database..."; });
+                SetupUtils.OnFormThread(this, delegate { lblDescription2.Text = ""; lblDescription.Text = "Preparing database..."; });
 
                 // Expects exactly one *.count file; indexing [0] throws if none was extracted.
                 int totalRecordCount = int.Parse(File.ReadAllText(Directory.GetFiles(_workingFolder + @"\App_Data\Temp\", "*.count")[0]));
@@ -305,20 +301,20 @@ namespace TELTETEC
 
                 // delete all existing tables
 
-                onForm(delegate { lblDescription.Text = "Deleting old tables..."; });
+                SetupUtils.OnFormThread(this, delegate { lblDescription.Text = "Deleting old tables..."; });
 
                 int currentCount = 0;
 
                 foreach (DbAction deleteAction in deleteActions)
                 {
                     currentCount += 1;
-                    onForm(delegate { lblDescription2.Text = "Deleting table " + currentCount + " of " + deleteActions.Count; });
+                    SetupUtils.OnFormThread(this, delegate { lblDescription2.Text = "Deleting table " + currentCount + " of " + deleteActions.Count; });
 
                     if (_cancelled) return false;
 
                     // Maps progress onto 100–300; for example table 5 of 20 gives 100 + 200 × 0.25
                     // = 150.
-                    onForm(delegate { prgProgress.Value = 100 + (int)(double)(200d * ((double)currentCount / (double)deleteActions.Count)); });
+                    SetupUtils.OnFormThread(this, delegate { prgProgress.Value = 100 + (int)(double)(200d * ((double)currentCount / (double)deleteActions.Count)); });
                     // Failures are ignored because a table being deleted may not exist in the
                     // target database.
                     try { dao.DbProvider.UpdateDatabase(new List<DbAction>(new DbAction[] { deleteAction })); }
@@ -327,7 +323,7 @@ namespace TELTETEC
 
                 // create all tables
 
-                onForm(delegate { lblDescription2.Text = ""; lblDescription.Text = "Creating tables..."; });
+                SetupUtils.OnFormThread(this, delegate { lblDescription2.Text = ""; lblDescription.Text = "Creating tables..."; });
 
                 currentCount = 0;
 
@@ -335,7 +331,7 @@ namespace TELTETEC
                 {
                     currentCount += 1;
                     if (_cancelled) return false;
-                    onForm(delegate
+                    SetupUtils.OnFormThread(this, delegate
                     {
                         lblDescription2.Text = "Creating field " + currentCount + " of " + addActions.Count;
                         prgProgress.Value = 300 + (int)(double)(300d * ((double)currentCount / (double)addActions.Count));
@@ -347,7 +343,7 @@ namespace TELTETEC
 
                 // restore all records
 
-                onForm(delegate { lblDescription2.Text = ""; lblDescription.Text = "Inserting records..."; });
+                SetupUtils.OnFormThread(this, delegate { lblDescription2.Text = ""; lblDescription.Text = "Inserting records..."; });
 
                 currentCount = 0;
 
@@ -363,7 +359,7 @@ namespace TELTETEC
                     }
                 }
 
-                onForm(delegate { lblDescription2.Text = ""; });
+                SetupUtils.OnFormThread(this, delegate { lblDescription2.Text = ""; });
 
                 // disable scheduled tasks
 
@@ -461,19 +457,11 @@ namespace TELTETEC
 
             return true;
         }
-        /// <summary>
-        /// Makes a change to the controls on the form's own thread; once the form is closed the
-        /// work goes on without showing it.
-        /// </summary>
-        private void onForm(MethodInvoker change)
-        {
-            if (IsHandleCreated) Invoke(change);
-        }
         private void expander_Progress(object sender, TELTETEC.Common.ArchiveExpander.ProgressArgs e)
         {
             // update progress bar (the expander raises this on the restore's pool thread)
 
-            onForm(delegate
+            SetupUtils.OnFormThread(this, delegate
             {
                 prgProgress.Value = (int)Math.Round(e.EstimatedProgressInPercentage);
 
@@ -528,7 +516,7 @@ namespace TELTETEC
                 {
                     if (_cancelled) return;
                     int count = currentCount;
-                    onForm(delegate
+                    SetupUtils.OnFormThread(this, delegate
                     {
                         lblDescription2.Text = "Inserting record " + count.ToString() + " of " + totalCount.ToString() + " in " + bkup.TableName;
                         // Maps progress onto 600–1000; record 500 of 2000 gives 600 + 400 × 0.25 =

@@ -223,7 +223,7 @@ namespace TELTETEC
                         if (ok)
                         {
                             // The controls and message boxes are used on the form's own thread.
-                            onForm(delegate
+                            SetupUtils.OnFormThread(this, delegate
                             {
                                 lblCaption.Text = "Converting ontology file";
                                 lblDescription.Text = "Please wait... ";
@@ -232,7 +232,7 @@ namespace TELTETEC
                             bool isDefinitionConversion = false;
                             if (convertNewDefinitionFile(dao))
                             {                              
-                                onForm(delegate { MessageBox.Show(this, "IMPORTANT, PLEASE READ THIS: " + Environment.NewLine + Environment.NewLine + "The update involved changes the to format of the Ontology file, " + Environment.NewLine + "and you must, MUST, regenerate code in the new Ontology plugin in" + Environment.NewLine + "Visual Studio before you can start the site." + Environment.NewLine + Environment.NewLine + "Open the file \"Content.definition\" at the site root " + Environment.NewLine + "after installing the plugin and click save once to regenerate." + Environment.NewLine + Environment.NewLine + "Install the plugin from this setup program", "Update complete", MessageBoxButtons.OK, MessageBoxIcon.Information); });
+                                SetupUtils.OnFormThread(this, delegate { MessageBox.Show(this, "IMPORTANT, PLEASE READ THIS: " + Environment.NewLine + Environment.NewLine + "The update involved changes the to format of the Ontology file, " + Environment.NewLine + "and you must, MUST, regenerate code in the new Ontology plugin in" + Environment.NewLine + "Visual Studio before you can start the site." + Environment.NewLine + Environment.NewLine + "Open the file \"Content.definition\" at the site root " + Environment.NewLine + "after installing the plugin and click save once to regenerate." + Environment.NewLine + Environment.NewLine + "Install the plugin from this setup program", "Update complete", MessageBoxButtons.OK, MessageBoxIcon.Information); });
                                 isDefinitionConversion = true;
                             }
                             if (isWebApp)
@@ -241,7 +241,7 @@ namespace TELTETEC
                                 _showProjectFileDiaLogueComplate = false;
                                 while (!_showProjectFileDiaLogueComplate) System.Threading.Thread.Sleep(100);                                
                             }
-                            onForm(delegate
+                            SetupUtils.OnFormThread(this, delegate
                             {
                                 lblCaption.Text = "Update complete";
                                 lblDescription.Text = "Please rebuild the solution in Visual Studio. ";
@@ -267,13 +267,13 @@ namespace TELTETEC
                         else
                         {
                             // Cancelled or not updated: the choice is offered again.
-                            onForm(initiateControls);
+                            SetupUtils.OnFormThread(this, initiateControls);
                         }
                     }
                     catch (Exception ex)
                     {
                         if (addedAppOffLineFile) SystemUpdateUtils.DeleteAppOffLineFile(_siteRootPath);
-                        onForm(delegate
+                        SetupUtils.OnFormThread(this, delegate
                         {
                             MessageBox.Show(this, ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             initiateControls();
@@ -491,18 +491,10 @@ namespace TELTETEC
             return false;
         }
 
-        /// <summary>
-        /// Makes a change to the controls on the form's own thread; once the form is closed the
-        /// work goes on without showing it.
-        /// </summary>
-        private void onForm(MethodInvoker change)
-        {
-            if (IsHandleCreated) Invoke(change);
-        }
         void update_ProgressUpdate(object sender, UpdateStatusInfo e)
         {
             // Raised on the update's pool thread.
-            onForm(delegate
+            SetupUtils.OnFormThread(this, delegate
             {
                 lblCaption.Text = e.Caption;
                 lblDescription.Text = e.Description;

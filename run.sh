@@ -5,7 +5,7 @@ set -u
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build TELTETEC.sln -nologo -v q || exit 1
-bin=002_TELTETEC/bin/Debug/net48
+bin=TELTETEC.Setup/bin/Debug/net48
 cp stubs/CassiniDev4/bin/Debug/net48/CassiniDev4.exe "$bin/"
 mono stubs/InstallationService/bin/Debug/net48/InstallationService.exe 8091 & p1=$!
 UPDATES=${UPDATES:-stubs/UpdateService/bin/Debug/net48/packages}

@@ -11,8 +11,8 @@ namespace TELTETEC.API {
 		public ContentPath(string path) {
             
 			// Split on '>' first so that inner segments are not broken apart by the '|' split.
-			var contentsStrings = path.Split('>');
-			var masterPath = contentsStrings[0];
+			var segments = path.Split('>');
+			var masterPath = segments[0];
 
 			var masterPathValues = masterPath.Split('|');
 
@@ -24,8 +24,8 @@ namespace TELTETEC.API {
 
 			// When there are no inner segments InnerPaths stays null; IsInnerContent handles that
 			// case.
-			if (contentsStrings.Length > 1) {
-				this.InnerPaths = contentsStrings
+			if (segments.Length > 1) {
+				this.InnerPaths = segments
 					.Skip(1)
 					.Select(p => new InnerContentPath(p))
 					.ToArray();
@@ -97,12 +97,12 @@ namespace TELTETEC.API {
 
         public InnerContentPath(string path) {
 
-            var value = path.Split('|');
+            var parts = path.Split('|');
 
-            Guid = Guid.Parse(value[0]);
-            ParentGuid = Guid.Parse(value[1]);
-            PropertyGuid = Guid.Parse(value[2]);
-            ClassGuid = Guid.Parse(value[3]);
+            Guid = Guid.Parse(parts[0]);
+            ParentGuid = Guid.Parse(parts[1]);
+            PropertyGuid = Guid.Parse(parts[2]);
+            ClassGuid = Guid.Parse(parts[3]);
 
 		}
 
@@ -137,11 +137,11 @@ namespace TELTETEC.API {
 
 		public ContentPropertyPath(string path) {
 
-            var contentPath = path.Split('<');
-            this.ContentPath = new ContentPath(contentPath[0]);
-            PropertyGuid = Guid.Parse(contentPath[1]);
-            if (contentPath.Length > 2)
-                BaseUrl = contentPath[2];
+            var parts = path.Split('<');
+            this.ContentPath = new ContentPath(parts[0]);
+            PropertyGuid = Guid.Parse(parts[1]);
+            if (parts.Length > 2)
+                BaseUrl = parts[2];
         }
 
         public ContentPropertyPath(ContentPath contentPath, Guid propertyGuid, string baserUrl) {

@@ -40,11 +40,11 @@ namespace TELTETEC.API {
         public void AddFile(string unsafeFileName, long fileSize, string unsafeSourceFolderPath, string unsafeTargetFolderPath, DateTime lastChanged) {
             var fromByte = _totalSize;
             var safeFileName = FileCollection.GetSafeFilename(unsafeFileName);
-            var safeFolderPath = getSafeFolderPath(unsafeTargetFolderPath);
+            var safeTargetFolderPath = getSafeFolderPath(unsafeTargetFolderPath);
             var safeSourceFolderPath = getSafeFolderPath(unsafeSourceFolderPath);
             // FileCount is read before the Add call, so the index is the new file's position,
             // starting at 0.
-            _files.Add(new File(safeFileName, fileSize, safeFolderPath, safeSourceFolderPath, fromByte, lastChanged, FileCount));
+            _files.Add(new File(safeFileName, fileSize, safeTargetFolderPath, safeSourceFolderPath, fromByte, lastChanged, FileCount));
             _totalSize += fileSize;
         }
 

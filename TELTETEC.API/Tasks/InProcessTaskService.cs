@@ -46,8 +46,7 @@ namespace TELTETEC.API.Tasks
             {
                 // The async lambda becomes async void, so everything is caught inside execute to
                 // keep exceptions off the thread pool.
-                var result = await execute(_inProcessTask, TaskName, info.Id, session);
-                _result = result;
+                _result = await execute(_inProcessTask, TaskName, info.Id, session);
             });
              
 
@@ -86,7 +85,7 @@ namespace TELTETEC.API.Tasks
         /// Copies progress, rethrows any stored failure, and otherwise asks to be polled again
         /// until Completed is set.
         /// </summary>
-        public override async Task<Next> ExecuteNext(ISession session,PersistantTaskInfo info, object stateO)
+        public override async Task<Next> ExecuteNext(ISession session,PersistantTaskInfo info, object state)
         {
             //update progress info
             info.Title = _taskContext.Title;

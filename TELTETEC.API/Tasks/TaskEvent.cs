@@ -5,7 +5,7 @@ namespace TELTETEC.API.Tasks
     public class TaskCompletedEvent : EventData
     {
         /// <summary>
-        /// Payload is just the task id, passed with priority value 10.
+        /// Payload is just the task id, raised after a 10 ms delay.
         /// </summary>
         public TaskCompletedEvent(Guid taskId) : base("TaskCompleted", Guid.Empty, Guid.Empty, false, 10, taskId)
         {

@@ -226,17 +226,17 @@ namespace TELTETEC.API.Tasks
         {
             lock (this)
             {
-                InfoStatePair pair2 = new InfoStatePair(info, state);
-                pair2.Info.LastAccess = DateTime.Now;
-                pair2.Info.LastStored = DateTime.Now;
+                InfoStatePair pair = new InfoStatePair(info, state);
+                pair.Info.LastAccess = DateTime.Now;
+                pair.Info.LastStored = DateTime.Now;
 
-                string key = pair2.Info.Id.ToString();
-                store[key] = pair2;
+                string key = pair.Info.Id.ToString();
+                store[key] = pair;
 
                 if (_instanceCache.ContainsKey(key))
                     _instanceCache.Remove(key);
 
-                _instanceCache[key] = pair2;
+                _instanceCache[key] = pair;
 
             }
         }

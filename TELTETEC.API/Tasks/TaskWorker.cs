@@ -32,10 +32,10 @@ namespace TELTETEC.API.Tasks
             }
             else if (typeof(IInProcessTask).IsAssignableFrom(taskType))
             {
-                IInProcessTask inProcessTasK = Activator.CreateInstance(taskType) as IInProcessTask;
+                IInProcessTask inProcessTask = Activator.CreateInstance(taskType) as IInProcessTask;
                 // Wrapped so that in-process tasks follow the same step protocol as persistent
                 // ones.
-                taskService = new InProcessTaskService(inProcessTasK);
+                taskService = new InProcessTaskService(inProcessTask);
             }
             else
             {
@@ -141,8 +141,7 @@ namespace TELTETEC.API.Tasks
             
             //do a regular lookup
             Type taskType = GetTaskType(info.TaskName);
-            PersistantTask taskService = Activator.CreateInstance(taskType) as PersistantTask;
-            return taskService;
+            return Activator.CreateInstance(taskType) as PersistantTask;
         }
 
     }

@@ -18,7 +18,7 @@ namespace TELTETEC{
 
 
 
-        private static Dictionary<String, devSer> _runningWebservers = new Dictionary<string, devSer>();
+        private static Dictionary<String, DevServer> _runningWebservers = new Dictionary<string, DevServer>();
         private static int _externalVersion = 85;
 
 
@@ -26,7 +26,7 @@ namespace TELTETEC{
 
 
 
-        private class devSer {
+        private class DevServer {
             public Process Process;
             public int Port;
             public Uri Url;
@@ -98,7 +98,7 @@ namespace TELTETEC{
 
                 try {
                     WebClient wc = new WebClient();
-                    string resp = wc.DownloadString(ServiceUrl + "ACTION=SETUPREG&DOWNLOAD_ID=" + HttpUtility.UrlEncode(DownloadId) + "&NAME=" + HttpUtility.UrlEncode(name) + "&EMAIL=" + HttpUtility.UrlEncode(email) + "&COMPANY=" + HttpUtility.UrlEncode(company) + "&SUBSCRIBE=" + (subscribe ? "YES" : "NO"));
+                    wc.DownloadString(ServiceUrl + "ACTION=SETUPREG&DOWNLOAD_ID=" + HttpUtility.UrlEncode(DownloadId) + "&NAME=" + HttpUtility.UrlEncode(name) + "&EMAIL=" + HttpUtility.UrlEncode(email) + "&COMPANY=" + HttpUtility.UrlEncode(company) + "&SUBSCRIBE=" + (subscribe ? "YES" : "NO"));
                 } catch {
                 }
             });
@@ -120,7 +120,7 @@ namespace TELTETEC{
 
             path = path.ToLower();
 
-            devSer ser;
+            DevServer ser;
             if (_runningWebservers.ContainsKey(path)) {
                 ser = _runningWebservers[path];
             } else {
@@ -132,7 +132,7 @@ namespace TELTETEC{
                 // check assembly version
                 System.Reflection.AssemblyName aName = System.Reflection.AssemblyName.GetAssemblyName(path + "\\Bin\\TELTETEC.dll");
 
-                if ((int)aName.Version.Build < 1223) {
+                if (aName.Version.Build < 1223) {
 
                     MessageBox.Show("We recommend you update this website, so it supports .NET 4.0. " + Environment.NewLine +
                         "Please log in and update to the latest Norrovio Build. " + Environment.NewLine +
@@ -145,7 +145,7 @@ namespace TELTETEC{
                     serverApp = GetPathWebDevServer(false);
                 }
 
-                ser = new devSer();
+                ser = new DevServer();
                 ser.Process = Process.Start(serverApp, "/port:" + port.ToString() + " /portMode:Specific /path:\"" + path + "\"");
                 ser.Path = path;
                 ser.Port = port;
@@ -176,14 +176,14 @@ namespace TELTETEC{
                     return;
             }
 
-            foreach (SetupUtils.devSer ser in _runningWebservers.Values) {
+            foreach (SetupUtils.DevServer ser in _runningWebservers.Values) {
                 try {
                     ser.Process.Kill();
                 } catch {
                 }
             }
 
-            _runningWebservers = new Dictionary<string, devSer>();
+            _runningWebservers = new Dictionary<string, DevServer>();
 
         }
 
@@ -344,8 +344,6 @@ namespace TELTETEC{
 
         public static void TestCredentials(String address, String username, String password) {
 
-            WebClient wc = new WebClient();
-
             TELTETECCom com = new TELTETECCom(SetupUtils.CleanWebsiteUrl(address), username, password);
             com.TestConnection();
 
@@ -364,7 +362,7 @@ namespace TELTETEC{
             File.WriteAllBytes(file, wc.DownloadData(ServiceUrl + "ACTION=GETINSTALLSCRIPT&DOWNLOAD_ID=" + DownloadId));
         }
 
-        public static void QueLicenseServerRequest(string action, string para) {
+        public static void QueueLicenseServerRequest(string action, string para) {
             ThreadPool.QueueUserWorkItem(delegate {
 
                 try {
@@ -379,7 +377,7 @@ namespace TELTETEC{
                         }
                     }
 
-                    string resp = wc.DownloadString(ServiceUrl + "ACTION=" + action + "&DOWNLOAD_ID=" + DownloadId + para);
+                    wc.DownloadString(ServiceUrl + "ACTION=" + action + "&DOWNLOAD_ID=" + DownloadId + para);
                 } catch {
 
                 }
@@ -388,7 +386,7 @@ namespace TELTETEC{
         }
 
         public static void Log(string eventID, string eventData) {
-            QueLicenseServerRequest("LOG", "EVENT_ID=" + eventID + "&EVENT_DATA=" + HttpUtility.UrlEncode(eventData));
+            QueueLicenseServerRequest("LOG", "EVENT_ID=" + eventID + "&EVENT_DATA=" + HttpUtility.UrlEncode(eventData));
         }
 
 
@@ -416,8 +414,7 @@ namespace TELTETEC{
         public static byte[] GetIconData() {
             try {
                 WebClient wc = new WebClient();
-                byte[] data = wc.DownloadData(ServiceUrl + "ACTION=GETICON");
-                return data;
+                return wc.DownloadData(ServiceUrl + "ACTION=GETICON");
             } catch {
                 return new byte[1];
             }
@@ -441,8 +438,7 @@ namespace TELTETEC{
         public static string GenerateDownloadId(int campaignNodeId) {
             WebClient wc = new WebClient();
 
-            string data = wc.DownloadString(ServiceUrl + "ACTION=GENERATEDOWNLOADID&CAMP_NODE_ID=" + campaignNodeId);
-            return data;
+            return wc.DownloadString(ServiceUrl + "ACTION=GENERATEDOWNLOADID&CAMP_NODE_ID=" + campaignNodeId);
         }
 
 
@@ -451,8 +447,7 @@ namespace TELTETEC{
         public static byte[] GetLatestSetup() {
             WebClient wc = new WebClient();
 
-            byte[] data = wc.DownloadData(ServiceUrl + "ACTION=GETSETUP&DOWNLOAD_ID=" + DownloadId + "&timestamp=" + DateTime.Now.Ticks.ToString());
-            return data;
+            return wc.DownloadData(ServiceUrl + "ACTION=GETSETUP&DOWNLOAD_ID=" + DownloadId + "&timestamp=" + DateTime.Now.Ticks.ToString());
         }
 
         public static bool StartUp() {
@@ -518,9 +513,7 @@ namespace TELTETEC{
         private static void createWebSiteSolutionFile(string solutionFile, string websitePath, int version) {
 
             string name = (new DirectoryInfo(websitePath)).Name;
-            string vsid;
-
-            vsid = "{E24C65DC-7377-472B-9ABA-BC803B73C61A}";
+            string vsid = "{E24C65DC-7377-472B-9ABA-BC803B73C61A}";
 
             int port = new Random().Next(10000, 65536);
 
@@ -625,7 +618,7 @@ EndGlobal
         }
 
         public static string GetByteSizeString(long bytes) {
-            if ((double)bytes > 1099511627776)
+            if (bytes > 1099511627776)
                 return (Math.Round(((double)bytes / 1099511627776), 2)).ToString("0.00") + " TB";
             else if (bytes > 1024 * 1024 * 1024)
                 return ((double)bytes / (1024 * 1024 * 1024)).ToString("0.00") + " GB";
@@ -793,10 +786,10 @@ EndGlobal
 
 
             byte[] buffer = new byte[chunkSize];
-            using (GZipStream Compress = new GZipStream(outFile, CompressionMode.Compress, true)) {
+            using (GZipStream gzipStream = new GZipStream(outFile, CompressionMode.Compress, true)) {
                 int len;
                 while ((len = stream.Read(buffer, 0, chunkSize)) > 0) {
-                    Compress.Write(buffer, 0, len);
+                    gzipStream.Write(buffer, 0, len);
                 }
             }
 
@@ -830,8 +823,8 @@ EndGlobal
 
             MemoryStream outStreamDecompressed = new MemoryStream();
 
-            using (GZipStream Stream = new GZipStream(stream, CompressionMode.Decompress)) {
-                while ((len = Stream.Read(buffer, 0, chunkSize)) > 0) {
+            using (GZipStream gzipStream = new GZipStream(stream, CompressionMode.Decompress)) {
+                while ((len = gzipStream.Read(buffer, 0, chunkSize)) > 0) {
                     outStreamDecompressed.Write(buffer, 0, len);
                 }
             }
@@ -958,8 +951,7 @@ EndGlobal
             CryptoStream cs = new CryptoStream(ms, alg.CreateEncryptor(), CryptoStreamMode.Write);
             cs.Write(clearData, 0, clearData.Length);
             cs.Close();
-            byte[] encryptedData = ms.ToArray();
-            return encryptedData;
+            return ms.ToArray();
         }
 
         /// <summary>
@@ -992,8 +984,7 @@ EndGlobal
                 CryptoStream cs = new CryptoStream(ms, alg.CreateDecryptor(), CryptoStreamMode.Write);
                 cs.Write(cipherData, 0, cipherData.Length);
                 cs.Close();
-                byte[] decryptedData = ms.ToArray();
-                return decryptedData;
+                return ms.ToArray();
             } catch (Exception e) {
                 throw new Exception("Decryption failed. ", e);
             }
@@ -1023,11 +1014,11 @@ EndGlobal
 
 
         public static Byte[] Compress(Byte[] uncompressedBuffer) {
-            using (MemoryStream uncompressedStream = new MemoryStream()) {
-                using (GZipStream gzipStream = new GZipStream(uncompressedStream, CompressionMode.Compress, true)) {
+            using (MemoryStream compressedStream = new MemoryStream()) {
+                using (GZipStream gzipStream = new GZipStream(compressedStream, CompressionMode.Compress, true)) {
                     gzipStream.Write(uncompressedBuffer, 0, uncompressedBuffer.Length);
                 }
-                return uncompressedStream.ToArray();
+                return compressedStream.ToArray();
             }
         }
 
@@ -1059,7 +1050,7 @@ EndGlobal
         public static string FixDigits(int number, int digits) {
             return String.Format("{0:" + new string('0', digits) + "}", number);
         }
-        public static string GetSearcIndexDateString(DateTime dt) {
+        public static string GetSearchIndexDateString(DateTime dt) {
             return dt.ToString("yyyyMMdd");
         }
         public static string GetStringDate(DateTime dt) {

@@ -25,10 +25,10 @@ namespace TELTETEC
 
         public T GetObject<T>(string action, object parameters)
         {
-            BinaryFormatter formatter1 = new BinaryFormatter();
-            formatter1.Binder = new AnswerBinder();
+            BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new AnswerBinder();
             byte[] data = GetBytes(action, parameters);
-            object o = formatter1.Deserialize(new MemoryStream(data));
+            object o = formatter.Deserialize(new MemoryStream(data));
             if (o is Exception) 
                 throw (Exception)o;
             return (T)o;
@@ -175,14 +175,13 @@ namespace TELTETEC
         public DatabaseExtractionStatus GetDatabaseExtractionStatus(string id)
         {
             object[] o = GetObject<object[]>("GetDatabaseExtractionStatus", id);
-            var p = new DatabaseExtractionStatus
+            return new DatabaseExtractionStatus
             {
                 Completed = (bool)o[0],
                 ProgressInPercentage = (double)o[1],
                 Caption = (string)o[2],
                 Description = (string)o[3]
             };
-            return p;
         }
     }
 }

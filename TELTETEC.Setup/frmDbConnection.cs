@@ -33,7 +33,7 @@ namespace TELTETEC
         private RadioButton rdbInputType;
         private GroupBox pnlCnnString;
         private TextBox txtCnnString;
-        private GroupBox pnlAutentication;
+        private GroupBox pnlAuthentication;
         private RadioButton rdbAutIntegrated;
         private RadioButton rdbAutUserAndPass;
         private GroupBox pnlCredentials;
@@ -64,7 +64,7 @@ namespace TELTETEC
         {
             if (_opener != null) { 
                 this.Top = _opener.Top;
-            };
+            }
             updateLayout();
 
             // The key combines the machine name and the OS version string. Stored values decrypt
@@ -106,7 +106,7 @@ namespace TELTETEC
                 _groupPos.Add(pnlDatabase, pnlDatabase.Top);
                 _groupPos.Add(pnlInputMode, pnlInputMode.Top);
                 _groupPos.Add(pnlCnnString, pnlCnnString.Top);
-                _groupPos.Add(pnlAutentication, pnlAutentication.Top);
+                _groupPos.Add(pnlAuthentication, pnlAuthentication.Top);
                 _groupPos.Add(pnlServerAndDatabaseName, pnlServerAndDatabaseName.Top);
                 _groupPos.Add(pnlCredentials, pnlCredentials.Top);
                 _groupPos.Add(pnlFilePath, pnlFilePath.Top);
@@ -167,7 +167,7 @@ namespace TELTETEC
             {
                 if (rdbInputGenerate.Checked)
                 {
-                    if (txtNameServer.Text.Length == 0 ||txtCredUsername.Text.Length== 0 ||  txtNameServer.Text.Length == 0 || txtNameDatabase.Text.Length == 0)
+                    if (txtNameServer.Text.Length == 0 ||txtCredUsername.Text.Length== 0 || txtNameDatabase.Text.Length == 0)
                         return null;
                     connectionString = "Server=" + txtNameServer.Text + ";";
                     connectionString += "User Id=" + txtCredUsername.Text + ";";
@@ -186,7 +186,7 @@ namespace TELTETEC
 
                 if (rdbInputGenerate.Checked)
                 {
-                    if (txtNameServer.Text.Length == 0 || txtCredUsername.Text.Length == 0 || txtNameServer.Text.Length == 0 || txtNameDatabase.Text.Length == 0)
+                    if (txtNameServer.Text.Length == 0 || txtCredUsername.Text.Length == 0 || txtNameDatabase.Text.Length == 0)
                         return null;
                     connectionString = "Server=" + txtNameServer.Text + ";";
                     connectionString += "User Id=" + txtCredUsername.Text + ";";
@@ -273,7 +273,7 @@ namespace TELTETEC
         {
             pnlInputMode.Visible = true;
             pnlCnnString.Visible = false;
-            pnlAutentication.Visible = false;
+            pnlAuthentication.Visible = false;
             pnlCredentials.Visible = false;
             pnlServerAndDatabaseName.Visible = false;
             pnlFilePath.Visible = false;
@@ -288,7 +288,7 @@ namespace TELTETEC
         {
             pnlInputMode.Visible = false;
             pnlCnnString.Visible = false;
-            pnlAutentication.Visible = false;
+            pnlAuthentication.Visible = false;
             pnlCredentials.Visible = false;
             pnlServerAndDatabaseName.Visible = false;
 				// Without a website folder the user picks the file. With one, the database goes to
@@ -313,7 +313,7 @@ namespace TELTETEC
         {
             pnlInputMode.Visible = true;
             pnlCnnString.Visible = false;
-            pnlAutentication.Visible = false;
+            pnlAuthentication.Visible = false;
             pnlCredentials.Visible = false;
             pnlServerAndDatabaseName.Visible = false;
             pnlFilePath.Visible = false;
@@ -330,7 +330,7 @@ namespace TELTETEC
         {
             pnlInputMode.Visible = true;
             pnlCnnString.Visible = false;
-            pnlAutentication.Visible = false;
+            pnlAuthentication.Visible = false;
             pnlCredentials.Visible = false;
             pnlServerAndDatabaseName.Visible = false;
             pnlFilePath.Visible = false;
@@ -348,7 +348,7 @@ namespace TELTETEC
         private void rdbInputGenerate_CheckedChanged(object sender, EventArgs e)
         {
             pnlCnnString.Visible = false;
-            pnlAutentication.Visible = !rdbDbMySQL.Checked && !rdbDbPostgres.Checked;
+            pnlAuthentication.Visible = !rdbDbMySQL.Checked && !rdbDbPostgres.Checked;
             pnlCredentials.Visible = (rdbDbMySQL.Checked || rdbDbPostgres.Checked);
             pnlServerAndDatabaseName.Visible = (rdbDbMySQL.Checked || rdbDbPostgres.Checked);
             rdbAutUserAndPass.Checked = false;
@@ -361,7 +361,7 @@ namespace TELTETEC
         private void rdbInputType_CheckedChanged(object sender, EventArgs e)
         {
             pnlCnnString.Visible = true;
-            pnlAutentication.Visible = false;
+            pnlAuthentication.Visible = false;
             pnlCredentials.Visible = false;
             pnlServerAndDatabaseName.Visible = false;
             pnlFilePath.Visible = false;
@@ -461,7 +461,7 @@ namespace TELTETEC
         /// </summary>
         private void test()
         {
-            DataAccessObject _dataAccessObject;
+            DataAccessObject dao;
             if (rdbDbSQLExpress.Checked)
             {
                 string filepath = txtFilePath.Text;
@@ -485,8 +485,8 @@ namespace TELTETEC
             }
             // GetConnectionString must be read after the step above, because for SQL Express it
             // returns the string cached there.
-            _dataAccessObject = new DataAccessObject(GetConnectionString(), GetDatabaseProvider());
-            using (IDbConnection cnn = _dataAccessObject.DbProvider.CreateDbConnection())
+            dao = new DataAccessObject(GetConnectionString(), GetDatabaseProvider());
+            using (IDbConnection cnn = dao.DbProvider.CreateDbConnection())
             {
                 cnn.Open();
                 cnn.Close();
@@ -553,7 +553,7 @@ namespace TELTETEC
             this.btnCancel = new Button();
             this.pnlCnnString = new GroupBox();
             this.txtCnnString = new TextBox();
-            this.pnlAutentication = new GroupBox();
+            this.pnlAuthentication = new GroupBox();
             this.rdbAutIntegrated = new RadioButton();
             this.rdbAutUserAndPass = new RadioButton();
             this.pnlCredentials = new GroupBox();
@@ -574,7 +574,7 @@ namespace TELTETEC
             this.pnlDatabase.SuspendLayout();
             this.pnlInputMode.SuspendLayout();
             this.pnlCnnString.SuspendLayout();
-            this.pnlAutentication.SuspendLayout();
+            this.pnlAuthentication.SuspendLayout();
             this.pnlCredentials.SuspendLayout();
             this.pnlServerAndDatabaseName.SuspendLayout();
             this.pnlFilePath.SuspendLayout();
@@ -744,17 +744,17 @@ namespace TELTETEC
             this.txtCnnString.TabIndex = 7;
             this.txtCnnString.TextChanged += new EventHandler(this.txtCnnString_TextChanged);
             // 
-            // pnlAutentication
+            // pnlAuthentication
             // 
-            this.pnlAutentication.Controls.Add(this.rdbAutIntegrated);
-            this.pnlAutentication.Controls.Add(this.rdbAutUserAndPass);
-            this.pnlAutentication.Location = new Point(35, 335);
-            this.pnlAutentication.Name = "pnlAutentication";
-            this.pnlAutentication.Size = new Size(456, 72);
-            this.pnlAutentication.TabIndex = 42;
-            this.pnlAutentication.TabStop = false;
-            this.pnlAutentication.Text = "Autentication";
-            this.pnlAutentication.Visible = false;
+            this.pnlAuthentication.Controls.Add(this.rdbAutIntegrated);
+            this.pnlAuthentication.Controls.Add(this.rdbAutUserAndPass);
+            this.pnlAuthentication.Location = new Point(35, 335);
+            this.pnlAuthentication.Name = "pnlAuthentication";
+            this.pnlAuthentication.Size = new Size(456, 72);
+            this.pnlAuthentication.TabIndex = 42;
+            this.pnlAuthentication.TabStop = false;
+            this.pnlAuthentication.Text = "Autentication";
+            this.pnlAuthentication.Visible = false;
             // 
             // rdbAutIntegrated
             // 
@@ -930,7 +930,7 @@ namespace TELTETEC
             this.Controls.Add(this.pnlFilePath);
             this.Controls.Add(this.pnlServerAndDatabaseName);
             this.Controls.Add(this.pnlCredentials);
-            this.Controls.Add(this.pnlAutentication);
+            this.Controls.Add(this.pnlAuthentication);
             this.Controls.Add(this.pnlCnnString);
             this.Controls.Add(this.btnTest);
             this.Controls.Add(this.btnCancel);
@@ -954,8 +954,8 @@ namespace TELTETEC
             this.pnlInputMode.PerformLayout();
             this.pnlCnnString.ResumeLayout(false);
             this.pnlCnnString.PerformLayout();
-            this.pnlAutentication.ResumeLayout(false);
-            this.pnlAutentication.PerformLayout();
+            this.pnlAuthentication.ResumeLayout(false);
+            this.pnlAuthentication.PerformLayout();
             this.pnlCredentials.ResumeLayout(false);
             this.pnlCredentials.PerformLayout();
             this.pnlServerAndDatabaseName.ResumeLayout(false);

@@ -63,13 +63,13 @@ namespace TELTETEC
             {
                 // do not restore the master password during an installation
 
-                frmLoginDetails frmLoginDetails = new frmLoginDetails();
+                frmLoginDetails loginDetails = new frmLoginDetails();
                 // If the dialog is not confirmed, the master username and password stay empty and
                 // are still written to Web.config.
-                if (frmLoginDetails.ShowDialog(this.Parent) == DialogResult.OK)
+                if (loginDetails.ShowDialog(this.Parent) == DialogResult.OK)
                 {
-                    _masterUsername = frmLoginDetails.UserName;
-                    _masterPassword = frmLoginDetails.Password;
+                    _masterUsername = loginDetails.UserName;
+                    _masterPassword = loginDetails.Password;
                 }
             }
 
@@ -78,10 +78,10 @@ namespace TELTETEC
             {
                 // ask to disable background tasks while restoring 
 
-                frmRestoreOptions frmRestoreOptions = new frmRestoreOptions();
-                frmRestoreOptions.ShowDialog(this.Parent);
-                _disableTasks = frmRestoreOptions.DisableTasks;
-                _disableSSL = frmRestoreOptions.DisableSSL;
+                frmRestoreOptions restoreOptions = new frmRestoreOptions();
+                restoreOptions.ShowDialog(this.Parent);
+                _disableTasks = restoreOptions.DisableTasks;
+                _disableSSL = restoreOptions.DisableSSL;
             }
 
 
@@ -120,14 +120,14 @@ namespace TELTETEC
             {
                 if (_websitePath != null && _dbProvider != null)
                 {
-                    frmAfterWebDevInstall frmAfterWebDevInstall = new frmAfterWebDevInstall();
-                    frmAfterWebDevInstall.ShowDialog(this);
+                    frmAfterWebDevInstall afterInstall = new frmAfterWebDevInstall();
+                    afterInstall.ShowDialog(this);
 
                     // The first .csproj found is the one opened; a folder holding several projects
                     // opens whichever the file listing returns first.
                     string[] projects = Directory.GetFiles(_websitePath, "*.csproj");
 
-                    switch (frmAfterWebDevInstall.Answer)
+                    switch (afterInstall.Answer)
                     {
                         case AfterWebDevInstallAnswer.Close:
 
@@ -136,12 +136,12 @@ namespace TELTETEC
 
                         case AfterWebDevInstallAnswer.VisualStudio:
 
-                            SetupUtils.Log("SetupExe", "OpenRestoredInVisualStudio" + frmAfterWebDevInstall.Version.ToString());
+                            SetupUtils.Log("SetupExe", "OpenRestoredInVisualStudio" + afterInstall.Version.ToString());
 
                             if (projects.Length != 0 && SetupUtils.IsWebAppProject(_websitePath))
                                 System.Diagnostics.Process.Start(projects[0]);
                             else
-                                SetupUtils.CreateAndOpenProjectFile(_websitePath, frmAfterWebDevInstall.Version);
+                                SetupUtils.CreateAndOpenProjectFile(_websitePath, afterInstall.Version);
 
                             break;
 
@@ -153,7 +153,7 @@ namespace TELTETEC
                             }
                             else
                             {
-                                SetupUtils.CreateWebSiteSolutionFile(_websitePath, frmAfterWebDevInstall.Version);
+                                SetupUtils.CreateWebSiteSolutionFile(_websitePath, afterInstall.Version);
                             }
 
                             SetupUtils.Log("SetupExe", "BrowseRestoredWebsite");
@@ -314,7 +314,7 @@ namespace TELTETEC
 
                     // Maps progress onto 100–300; for example table 5 of 20 gives 100 + 200 × 0.25
                     // = 150.
-                    SetupUtils.OnFormThread(this, delegate { prgProgress.Value = 100 + (int)(double)(200d * ((double)currentCount / (double)deleteActions.Count)); });
+                    SetupUtils.OnFormThread(this, delegate { prgProgress.Value = 100 + (int)(200d * ((double)currentCount / (double)deleteActions.Count)); });
                     // Failures are ignored because a table being deleted may not exist in the
                     // target database.
                     try { dao.DbProvider.UpdateDatabase(new List<DbAction>(new DbAction[] { deleteAction })); }
@@ -334,7 +334,7 @@ namespace TELTETEC
                     SetupUtils.OnFormThread(this, delegate
                     {
                         lblDescription2.Text = "Creating field " + currentCount + " of " + addActions.Count;
-                        prgProgress.Value = 300 + (int)(double)(300d * ((double)currentCount / (double)addActions.Count));
+                        prgProgress.Value = 300 + (int)(300d * ((double)currentCount / (double)addActions.Count));
                     });
                     // Unlike the deletes, a failure here stops the restore and its message becomes
                     // the closing message.
@@ -353,7 +353,7 @@ namespace TELTETEC
 
                     // Only files with a purely numeric extension hold table data; the .count, .def
                     // and .deldef files are skipped.
-                    if (int.TryParse(System.IO.Path.GetExtension(tableFile).Substring(1), out int index))
+                    if (int.TryParse(System.IO.Path.GetExtension(tableFile).Substring(1), out _))
                     {
                         restoreBackupTable(Utils.DeSerialize<BackupTable>(File.ReadAllBytes(tableFile)), dao, totalRecordCount, ref currentCount, _errors);
                     }
@@ -446,11 +446,11 @@ namespace TELTETEC
 
                 // Saving to a stream with a UTF-8 writer keeps the XML declaration and the file
                 // encoding in agreement.
-                MemoryStream stringbuilder = new MemoryStream();
-                XmlTextWriter xmlTextWriter = new XmlTextWriter(stringbuilder, Encoding.UTF8);
+                MemoryStream stream = new MemoryStream();
+                XmlTextWriter xmlTextWriter = new XmlTextWriter(stream, Encoding.UTF8);
                 xmlTextWriter.Formatting = Formatting.Indented;
                 config.Save(xmlTextWriter);
-                File.WriteAllText(webConfigPath, Encoding.UTF8.GetString(stringbuilder.ToArray()));
+                File.WriteAllText(webConfigPath, Encoding.UTF8.GetString(stream.ToArray()));
             }
 
             SetupUtils.Log("Setup", "Completed");
@@ -521,7 +521,7 @@ namespace TELTETEC
                         lblDescription2.Text = "Inserting record " + count.ToString() + " of " + totalCount.ToString() + " in " + bkup.TableName;
                         // Maps progress onto 600–1000; record 500 of 2000 gives 600 + 400 × 0.25 =
                         // 700.
-                        prgProgress.Value = 600 + (int)(double)(400d * ((double)count / (double)totalCount));
+                        prgProgress.Value = 600 + (int)(400d * ((double)count / (double)totalCount));
                     });
                     updatePageCount = 0;
                 }
@@ -559,7 +559,7 @@ namespace TELTETEC
                             if (v < Utils.DateTimeNull || v.Year > 9999)
                                 sqlQuery.Values(new SqlFieldDateTime(bkup.FieldNames[fieldIndex], sqlTable), Utils.DateTimeNull);
                             else
-                                sqlQuery.Values(new SqlFieldDateTime(bkup.FieldNames[fieldIndex], sqlTable), (DateTime)field);
+                                sqlQuery.Values(new SqlFieldDateTime(bkup.FieldNames[fieldIndex], sqlTable), v);
                             break;
                         case TELTETEC.Common.DataValueType.DoubleField:
                             sqlQuery.Values(new SqlFieldFloat(bkup.FieldNames[fieldIndex], sqlTable), (double)field);
@@ -628,17 +628,17 @@ namespace TELTETEC
         /// Sets the value of every appSettings "add" entry whose key matches; keys not present are
         /// not added.
         /// </summary>
-        private void changeConfigValue(XmlDocument content, string attributeName, string attributeValue)
+        private void changeConfigValue(XmlDocument content, string key, string value)
         {
-            foreach (object node1 in content.GetElementsByTagName("appSettings"))
+            foreach (XmlNode appSettings in content.GetElementsByTagName("appSettings"))
             {
-                foreach (XmlNode node in ((XmlNode)node1).ChildNodes)
+                foreach (XmlNode node in appSettings.ChildNodes)
                 {
                     if (node.Name == "add")
                     {
-                        if (node.Attributes["key"].InnerText == attributeName)
+                        if (node.Attributes["key"].InnerText == key)
                         {
-                            node.Attributes["value"].InnerText = attributeValue;
+                            node.Attributes["value"].InnerText = value;
                         }
                     }
                 }

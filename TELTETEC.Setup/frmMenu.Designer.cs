@@ -46,7 +46,7 @@ namespace TELTETEC {
             this.lblInstallSetupExe = new System.Windows.Forms.Label();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.mnuTools = new System.Windows.Forms.ToolStripMenuItem();
-            this.installSQLServerExpressToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.installVisualStudioPluginToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.convertWebsiteToWebApplicationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.getListOfFilesInArchiveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -56,7 +56,7 @@ namespace TELTETEC {
             this.supportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.supportFormToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.supportForumToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.develeoperCommunityToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.developerCommunityToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.emailUsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.label23 = new System.Windows.Forms.Label();
             this.txtName = new System.Windows.Forms.TextBox();
@@ -250,19 +250,19 @@ namespace TELTETEC {
             // mnuTools
             // 
             this.mnuTools.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.installSQLServerExpressToolStripMenuItem,
+            this.installVisualStudioPluginToolStripMenuItem,
             this.convertWebsiteToWebApplicationToolStripMenuItem,
             this.getListOfFilesInArchiveToolStripMenuItem});
             this.mnuTools.Name = "mnuTools";
             this.mnuTools.Size = new System.Drawing.Size(46, 20);
             this.mnuTools.Text = "Tools";
             // 
-            // installSQLServerExpressToolStripMenuItem
+            // installVisualStudioPluginToolStripMenuItem
             // 
-            this.installSQLServerExpressToolStripMenuItem.Name = "installSQLServerExpressToolStripMenuItem";
-            this.installSQLServerExpressToolStripMenuItem.Size = new System.Drawing.Size(266, 22);
-            this.installSQLServerExpressToolStripMenuItem.Text = "Install Plugin for Visual Studio";
-            this.installSQLServerExpressToolStripMenuItem.Click += new System.EventHandler(this.installVisualStudioPlugin_Click);
+            this.installVisualStudioPluginToolStripMenuItem.Name = "installVisualStudioPluginToolStripMenuItem";
+            this.installVisualStudioPluginToolStripMenuItem.Size = new System.Drawing.Size(266, 22);
+            this.installVisualStudioPluginToolStripMenuItem.Text = "Install Plugin for Visual Studio";
+            this.installVisualStudioPluginToolStripMenuItem.Click += new System.EventHandler(this.installVisualStudioPlugin_Click);
             // 
             // convertWebsiteToWebApplicationToolStripMenuItem
             // 
@@ -314,7 +314,7 @@ namespace TELTETEC {
             this.supportToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.supportFormToolStripMenuItem,
             this.supportForumToolStripMenuItem,
-            this.develeoperCommunityToolStripMenuItem,
+            this.developerCommunityToolStripMenuItem,
             this.emailUsToolStripMenuItem});
             this.supportToolStripMenuItem.Name = "supportToolStripMenuItem";
             this.supportToolStripMenuItem.Size = new System.Drawing.Size(61, 20);
@@ -334,12 +334,12 @@ namespace TELTETEC {
             this.supportForumToolStripMenuItem.Text = "Forum";
             this.supportForumToolStripMenuItem.Click += new System.EventHandler(this.supportForumToolStripMenuItem_Click);
             // 
-            // develeoperCommunityToolStripMenuItem
+            // developerCommunityToolStripMenuItem
             // 
-            this.develeoperCommunityToolStripMenuItem.Name = "develeoperCommunityToolStripMenuItem";
-            this.develeoperCommunityToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
-            this.develeoperCommunityToolStripMenuItem.Text = "Community";
-            this.develeoperCommunityToolStripMenuItem.Click += new System.EventHandler(this.develeoperCommunityToolStripMenuItem_Click);
+            this.developerCommunityToolStripMenuItem.Name = "developerCommunityToolStripMenuItem";
+            this.developerCommunityToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.developerCommunityToolStripMenuItem.Text = "Community";
+            this.developerCommunityToolStripMenuItem.Click += new System.EventHandler(this.developerCommunityToolStripMenuItem_Click);
             // 
             // emailUsToolStripMenuItem
             // 
@@ -567,14 +567,14 @@ namespace TELTETEC {
         private System.Windows.Forms.Label label23;
         private System.Windows.Forms.ToolStripMenuItem convertWebsiteToWebApplicationToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem installSQLServerExpressToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem installVisualStudioPluginToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem installationToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem developersToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem endUsersToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem supportToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem supportFormToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem supportForumToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem develeoperCommunityToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem developerCommunityToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem emailUsToolStripMenuItem;
         private System.Windows.Forms.Label label17;
         private System.Windows.Forms.TextBox txtName;

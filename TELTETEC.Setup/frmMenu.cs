@@ -239,7 +239,7 @@ namespace TELTETEC {
             Process.Start("http://developer.cmsvendor.example/forums1");
         }
 
-        private void develeoperCommunityToolStripMenuItem_Click(object sender, EventArgs e) {
+        private void developerCommunityToolStripMenuItem_Click(object sender, EventArgs e) {
             Process.Start("http://developer.cmsvendor.example");
         }
 
@@ -337,8 +337,8 @@ namespace TELTETEC {
             if (dlgOpen.ShowDialog() != DialogResult.OK) return;
             var entries = Common.ArchiveExpander.GetEntries(dlgOpen.FileName);
             StringBuilder sb = new StringBuilder();
-            foreach (var o in entries) {
-                sb.AppendLine(o.PathInArchive);
+            foreach (var entry in entries) {
+                sb.AppendLine(entry.PathInArchive);
             }
             // The suggested output name appends ".txt" to the archive name, for example
             // "site1.site" becomes "site1.site.txt".

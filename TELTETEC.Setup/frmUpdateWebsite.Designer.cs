@@ -17,7 +17,7 @@ namespace TELTETEC
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmUpdateWebsite));
-            this.prg = new System.Windows.Forms.ProgressBar();
+            this.prgProgress = new System.Windows.Forms.ProgressBar();
             this.cmbUpdateOptions = new System.Windows.Forms.ComboBox();
             this.btnInfo = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
@@ -31,13 +31,13 @@ namespace TELTETEC
             this.tmrModifyProjectFile = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
-            // prg
+            // prgProgress
             // 
-            this.prg.Location = new System.Drawing.Point(35, 104);
-            this.prg.Maximum = 1000;
-            this.prg.Name = "prg";
-            this.prg.Size = new System.Drawing.Size(467, 21);
-            this.prg.TabIndex = 0;
+            this.prgProgress.Location = new System.Drawing.Point(35, 104);
+            this.prgProgress.Maximum = 1000;
+            this.prgProgress.Name = "prgProgress";
+            this.prgProgress.Size = new System.Drawing.Size(467, 21);
+            this.prgProgress.TabIndex = 0;
             // 
             // cmbUpdateOptions
             // 
@@ -114,7 +114,7 @@ namespace TELTETEC
             // tmrUpdateProgress
             // 
             this.tmrUpdateProgress.Enabled = true;
-            this.tmrUpdateProgress.Tick += new System.EventHandler(this.timer1_Tick);
+            this.tmrUpdateProgress.Tick += new System.EventHandler(this.tmrUpdateProgress_Tick);
             // 
             // lblDescription
             // 
@@ -149,7 +149,7 @@ namespace TELTETEC
             this.Controls.Add(this.btnUpdate);
             this.Controls.Add(this.btnInfo);
             this.Controls.Add(this.cmbUpdateOptions);
-            this.Controls.Add(this.prg);
+            this.Controls.Add(this.prgProgress);
             this.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -161,7 +161,7 @@ namespace TELTETEC
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.ProgressBar prg;
+        private System.Windows.Forms.ProgressBar prgProgress;
         private System.Windows.Forms.ComboBox cmbUpdateOptions;
         private System.Windows.Forms.Button btnInfo;
         private System.Windows.Forms.Button btnCancel;

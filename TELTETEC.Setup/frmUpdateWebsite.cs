@@ -16,13 +16,13 @@ namespace TELTETEC
         
         string _siteRootPath;
         int _existingBuild;
-        bool _showProjectFileDiaLogue = false;
-        bool _showProjectFileDiaLogueComplate = false;
+        bool _showProjectFileDialog = false;
+        bool _showProjectFileDialogComplete = false;
         int _buildPreAlpha;
         int _buildAlpha;
         int _buildBeta;
         int _buildRelease;
-        const int _build40 = 1228;
+        const int _firstNet40Build = 1228;
 
         SystemUpdateUtils _update = null; // for later cancelling
 
@@ -35,33 +35,33 @@ namespace TELTETEC
             if (!_siteRootPath.EndsWith("\\")) _siteRootPath += "\\";
             _existingBuild = existingBuild;
             initiateControls();
-            if (_existingBuild < _build40)
+            if (_existingBuild < _firstNet40Build)
             {
                 MessageBox.Show("The site you have selected is running .NET v3.5 or earlier. " + Environment.NewLine + Environment.NewLine + "Please upgrade this website to .NET 4.0 or later " + Environment.NewLine + "using Visual Studio after the update is completed. ", "Please note:", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void tmrUpdateProgress_Tick(object sender, EventArgs e)
         {
             tmrUpdateProgress.Enabled = false;
             cmbUpdateOptions.Visible = false;
-            prg.Value = 0;
+            prgProgress.Value = 0;
             TELTETEC.NorrovioLicenseService.Service service = new TELTETEC.NorrovioLicenseService.Service();
             lblDescription.Text = "Please wait, looking for available updates.";
             this.Refresh();
-            prg.Value = 100;
+            prgProgress.Value = 100;
             _buildPreAlpha = service.GetLatestBuildNumber(0);
             lblDescription.Text = "Please wait, looking for available updates....";
             this.Refresh();
-            prg.Value = 300;
+            prgProgress.Value = 300;
             _buildAlpha = service.GetLatestBuildNumber(1);
             lblDescription.Text = "Please wait, looking for available updates......";
             this.Refresh();
-            prg.Value = 500;
+            prgProgress.Value = 500;
             _buildBeta = service.GetLatestBuildNumber(2);
             lblDescription.Text = "Please wait, looking for available updates..........";
             this.Refresh();
-            prg.Value = 900;
+            prgProgress.Value = 900;
             _buildRelease = service.GetLatestBuildNumber(3);
             lblDescription.Text = "Please select update: ";
             this.Refresh();
@@ -72,7 +72,7 @@ namespace TELTETEC
             cmbUpdateOptions.Items.Add("Update by GUID...");
             cmbUpdateOptions.Items.Add("Update to with local file...");
             cmbUpdateOptions.SelectedIndex = 0;
-            prg.Visible = false;
+            prgProgress.Visible = false;
             cmbUpdateOptions.Visible = true;
             cmbUpdateOptions.Enabled = true;
             btnUpdate.Enabled = true;
@@ -88,7 +88,7 @@ namespace TELTETEC
 
         private void downloadUpdate(int build, bool isWebApp,string filePath)
         {
-            prg.Value = 0;
+            prgProgress.Value = 0;
             lblDescription.Text = "Looking for update...";
             WebClient client = new WebClient();
             TELTETEC.NorrovioLicenseService.Service service = new NorrovioLicenseService.Service();
@@ -98,7 +98,7 @@ namespace TELTETEC
             else updateFilePath = service.GetUrlOfUpdateAppFile(build);
             lblDescription.Text = "Initiating download...";
             this.Refresh();
-            client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(wc_DownloadProgressChanged);
+            client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
             // A failed download is only told in the completed event, which can come after IsBusy.
             Exception error = null;
             bool completed = false;
@@ -108,11 +108,11 @@ namespace TELTETEC
             if (error != null) throw error;
         }
 
-        void wc_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        void client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            double ratio = e.TotalBytesToReceive > 0 ? (1 / ((double)e.TotalBytesToReceive / (double)e.BytesReceived)) : 0;
+            double ratio = e.TotalBytesToReceive > 0 ? (1 / ((double)e.TotalBytesToReceive / e.BytesReceived)) : 0;
             lblDescription.Text = "Downloading " + TELTETEC.Common.Utils.GetByteSizeString(e.BytesReceived) + " " + ratio.ToString("00.0%");
-            prg.Value = (int)Math.Round(ratio * 1000);
+            prgProgress.Value = (int)Math.Round(ratio * 1000);
             this.Refresh();
         }
 
@@ -159,7 +159,7 @@ namespace TELTETEC
             try
             {
                 cmbUpdateOptions.Visible = false;
-                prg.Visible = true;
+                prgProgress.Visible = true;
                 switch (cmbUpdateOptions.SelectedIndex)
                 {
                     case 0: downloadUpdate(_buildPreAlpha, isWebApp, tempFilePath); break;
@@ -227,7 +227,7 @@ namespace TELTETEC
                             {
                                 lblCaption.Text = "Converting ontology file";
                                 lblDescription.Text = "Please wait... ";
-                                prg.Value = 970;
+                                prgProgress.Value = 970;
                             });
                             bool isDefinitionConversion = false;
                             if (convertNewDefinitionFile(dao))
@@ -237,22 +237,22 @@ namespace TELTETEC
                             }
                             if (isWebApp)
                             {
-                                _showProjectFileDiaLogue = true;
-                                _showProjectFileDiaLogueComplate = false;
-                                while (!_showProjectFileDiaLogueComplate) System.Threading.Thread.Sleep(100);                                
+                                _showProjectFileDialog = true;
+                                _showProjectFileDialogComplete = false;
+                                while (!_showProjectFileDialogComplete) System.Threading.Thread.Sleep(100);                                
                             }
                             SetupUtils.OnFormThread(this, delegate
                             {
                                 lblCaption.Text = "Update complete";
                                 lblDescription.Text = "Please rebuild the solution in Visual Studio. ";
-                                prg.Value = 1000;
+                                prgProgress.Value = 1000;
                                 if (!isDefinitionConversion)
                                 {
                                     if (_update.RecommendFullRebuildAfterUpdate)
                                     {
                                         MessageBox.Show(this, "Important message:" + Environment.NewLine + Environment.NewLine + "PLEASE NOTE: The update involved changes to the code generation, " + Environment.NewLine + "so you must perform a Full Rebuild in the ontology module to " + Environment.NewLine + "regenerate code files after the update has completed.", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     }
-                                    if (_existingBuild < _build40)
+                                    if (_existingBuild < _firstNet40Build)
                                     {
                                         MessageBox.Show(this, "Update completed successfully." + Environment.NewLine + Environment.NewLine + "PLEASE NOTE: The site is running .NET v3.5 or earlier. " + Environment.NewLine + Environment.NewLine + "Please upgrade this website to .NET 4.0 or later " + Environment.NewLine + "using Visual Studio and rebuild it. ", "Update completed successfully.", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     }
@@ -279,7 +279,6 @@ namespace TELTETEC
                             initiateControls();
                         });
                     }
-                    return;
                 });
             }
             catch (WDCancelException)
@@ -317,22 +316,22 @@ namespace TELTETEC
                         }
                     }
                 }              
-                string includeText = "<Compile Include=\"" + relPath + "\">";
-                int pos2 = project.IndexOf(includeText, StringComparison.InvariantCultureIgnoreCase);
-                if (pos2 > 0)
+                string compileText = "<Compile Include=\"" + relPath + "\">";
+                int compileStart = project.IndexOf(compileText, StringComparison.InvariantCultureIgnoreCase);
+                if (compileStart > 0)
                 {                   
-                    int pos3 = project.IndexOf("</Compile>", pos2, StringComparison.InvariantCultureIgnoreCase);
-                    if (pos3 > 0)
+                    int compileEnd = project.IndexOf("</Compile>", compileStart, StringComparison.InvariantCultureIgnoreCase);
+                    if (compileEnd > 0)
                     {
-                        project = project.Substring(0, pos2) + project.Substring(pos3 + "</Compile>".Length);
+                        project = project.Substring(0, compileStart) + project.Substring(compileEnd + "</Compile>".Length);
                         projectFileChanged = true;
                     }
                 }
-                string includeText2 = "<Content Include=\"" + relPath + "\" />";
-                int pos4 = project.IndexOf(includeText2, StringComparison.InvariantCultureIgnoreCase);
-                if (pos4 > 0)
+                string contentText = "<Content Include=\"" + relPath + "\" />";
+                int contentStart = project.IndexOf(contentText, StringComparison.InvariantCultureIgnoreCase);
+                if (contentStart > 0)
                 {
-                    project = project.Substring(0, pos4) + project.Substring(pos4 + includeText2.Length);
+                    project = project.Substring(0, contentStart) + project.Substring(contentStart + contentText.Length);
                     projectFileChanged = true;
                 }
             }
@@ -477,13 +476,12 @@ namespace TELTETEC
             string siteName = new DirectoryInfo(_siteRootPath).Name;
             if (siteName.Length > 30) siteName = siteName.Substring(0, 30) + "...";
             lblCaption.Text = "Current build of \"" + siteName + "\" is b" + _existingBuild.ToString();
-            lblCaption.Text = "Current build of \"" + siteName + "\" is b" + _existingBuild.ToString();
 
             lblDescription.Text = "Please select update:";
             btnUpdate.Enabled = true;
             btnInfo.Enabled = true;
             cmbUpdateOptions.Visible = true;
-            prg.Visible = true;
+            prgProgress.Visible = true;
         }
 
         private bool convertNewDefinitionFile(TELTETEC.Data.DataAccessObject dao)
@@ -498,7 +496,7 @@ namespace TELTETEC
             {
                 lblCaption.Text = e.Caption;
                 lblDescription.Text = e.Description;
-                prg.Value = (int)Math.Round(e.ProgressInPercentage * 10);
+                prgProgress.Value = (int)Math.Round(e.ProgressInPercentage * 10);
                 this.Refresh();
             });
         }
@@ -516,9 +514,9 @@ namespace TELTETEC
 
         private void tmrModifyProjectFile_Tick(object sender, EventArgs e)
         {
-            if (_showProjectFileDiaLogue)
+            if (_showProjectFileDialog)
             {
-                _showProjectFileDiaLogue = false;
+                _showProjectFileDialog = false;
                 frmSelectProjectFile f = new frmSelectProjectFile(_siteRootPath);
                 if (f.ShowDialog(this) == DialogResult.OK)
                 {
@@ -538,7 +536,7 @@ namespace TELTETEC
                     ensurePack(packFilePath, "Microsoft.AspNet.WebPages", "3.1.2", "net451");
                     ensurePack(packFilePath, "Microsoft.Web.Infrastructure", "1.0.0", "net451");
                 }                
-                _showProjectFileDiaLogueComplate = true; 
+                _showProjectFileDialogComplete = true; 
             }            
         }
 

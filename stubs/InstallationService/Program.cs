@@ -10,7 +10,7 @@
 //   SETUPREG, LOG                 "OK" (the details are in received.log)
 //   GETINSTALLSCRIPT              Default.aspx (the install script placed in an IIS folder)
 //   GETICON                       icon.ico (404 without it)
-//   GETTEMPLATE&TEMPLATE=EMPTY|SAMPLE  templates/empty.site or templates/sample.site (frmDownloadFile 2, 3)
+//   GETTEMPLATE&TEMPLATE=EMPTY|SAMPLE  templates/empty.site or templates/sample.site (frmDownloadFile modes 2 and 3)
 using System;
 using System.IO;
 using System.Net;

@@ -18,7 +18,7 @@ namespace TELTETEC.Tests.Setup
     /// </summary>
     public class RestoreTests : IDisposable
     {
-        const string cnn = "Server=127.0.0.1;User Id=teltetec;Password=teltetec;Database=teltetec_test;";
+        const string ConnectionString = "Server=127.0.0.1;User Id=teltetec;Password=teltetec;Database=teltetec_test;";
         readonly string _dir = Path.Combine(Path.GetTempPath(), "restoretests_" + Guid.NewGuid().ToString("N"));
 
         public RestoreTests()
@@ -48,7 +48,7 @@ namespace TELTETEC.Tests.Setup
         [InlineData("Postgres")]
         public void DatabaseOnlyRestore_ReplacesTablesAndInsertsEveryRow(string provider)
         {
-            var dao = new DataAccessObject(cnn, provider);
+            var dao = new DataAccessObject(ConnectionString, provider);
             exec(dao, "DROP TABLE IF EXISTS rt_user");
             exec(dao, "CREATE TABLE rt_user (id INTEGER, stale VARCHAR(10))");
             exec(dao, "INSERT INTO rt_user (id, stale) VALUES (99, 'old')");
@@ -57,7 +57,7 @@ namespace TELTETEC.Tests.Setup
             var tables = ArchiveBuilder.SampleTables("rt");
             ArchiveBuilder.WriteDatabaseOnly(archive, tables);
 
-            var form = new frmInstallLocal(archive, provider, cnn, null, true);
+            var form = new frmInstallLocal(archive, provider, ConnectionString, null, true);
             Assert.Equal(new[] { "Restored complete" }, Dialogs.Run(() => form.ShowDialog(), f => f == form));
 
             Assert.Equal("Database restore completed succesfully", typeof(frmInstallLocal).GetField("_closingMessage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
@@ -86,11 +86,11 @@ namespace TELTETEC.Tests.Setup
             string archive = Path.Combine(_dir, "db.site");
             ArchiveBuilder.WriteDatabaseOnly(archive, tables);
 
-            var form = new frmInstallLocal(archive, provider, cnn, null, true);
+            var form = new frmInstallLocal(archive, provider, ConnectionString, null, true);
             Assert.Equal(new[] { "Warning.", "Restored complete" }, Dialogs.Run(() => form.ShowDialog(), f => f == form));
 
             Assert.Contains("duplicate", File.ReadAllText(Directory.GetFiles(_dir, "Restore errors *.txt").Single()), StringComparison.OrdinalIgnoreCase);
-            var dao = new DataAccessObject(cnn, provider);
+            var dao = new DataAccessObject(ConnectionString, provider);
             Assert.Equal(150L, Convert.ToInt64(scalar(dao, "SELECT COUNT(*) FROM rd_content")));
             exec(dao, "DROP TABLE rd_content");
             exec(dao, "DROP TABLE rd_user");

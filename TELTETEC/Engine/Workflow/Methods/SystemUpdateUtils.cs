@@ -18,7 +18,7 @@ namespace TELTETEC.Engine.Workflow.Methods
     /// </summary>
     public class SystemUpdateUtils
     {
-        const string _updateFolder = "update/";
+        const string UpdateFolder = "update/";
         string _siteRoot;
         DbProvider _provider;
         bool _databaseOnly;
@@ -99,12 +99,12 @@ namespace TELTETEC.Engine.Workflow.Methods
             _cancel = false;
             using (ZipArchive zip = ZipFile.OpenRead(packagePath))
             {
-                ZipArchiveEntry deleted = zip.GetEntry(_updateFolder + "deleted.txt");
-                ZipArchiveEntry database = zip.GetEntry(_updateFolder + "database.def");
-                RecommendFullRebuildAfterUpdate = zip.GetEntry(_updateFolder + "rebuild.txt") != null;
+                ZipArchiveEntry deleted = zip.GetEntry(UpdateFolder + "deleted.txt");
+                ZipArchiveEntry database = zip.GetEntry(UpdateFolder + "database.def");
+                RecommendFullRebuildAfterUpdate = zip.GetEntry(UpdateFolder + "rebuild.txt") != null;
                 if (!_databaseOnly)
                 {
-                    List<ZipArchiveEntry> files = zip.Entries.Where(e => e.Name.Length > 0 && !e.FullName.StartsWith(_updateFolder, StringComparison.OrdinalIgnoreCase)).ToList();
+                    List<ZipArchiveEntry> files = zip.Entries.Where(e => e.Name.Length > 0 && !e.FullName.StartsWith(UpdateFolder, StringComparison.OrdinalIgnoreCase)).ToList();
                     for (int i = 0; i < files.Count; i++)
                     {
                         if (_cancel) return false;
